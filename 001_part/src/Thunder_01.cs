@@ -1,0 +1,76 @@
+using UnityEngine;
+
+public class Thunder_01 : TalentBase
+{
+	public const int MAXLEVEL = 10;
+	public int MaxLevel;	
+
+	private int[] m_Requires = new int[MAXLEVEL];
+	
+	public Thunder_01()
+	{
+		
+		MaxLevel = MAXLEVEL;
+		m_MaxLevel = MAXLEVEL;
+		
+		m_name = "Cyclone Strike";
+		m_level = 0;
+		m_description = "Primary Cyclone spells.";
+		
+		// Costs step by 4: 5, 9 … 41.
+		m_Requires[0] = 5;
+		for(int i = 1; i < MAXLEVEL; i++)
+		{
+			m_Requires[i] += m_Requires[i - 1] + 4;
+		}
+		
+		m_value = new int[MAXLEVEL];
+		// Index 0 stays 0. The loop makes index 1 30+30=60, then steps of 30 up to 300.
+		m_value[1] = 30; // 사용 마나
+		for(int i = 1; i < MAXLEVEL; i++)
+		{
+			m_value[i] += m_value[i - 1] + 30;
+		}
+		
+		m_RealValue = new float[MAXLEVEL];
+		m_RealValue[0] = 1.5f;
+		for(int i = 1; i < MAXLEVEL; i++)
+		{
+			// Half the fire and ice growth: entry i = 1.5 + 0.075*i*(i+1), so index 9 gives 8.25.
+			m_RealValue[i] += m_RealValue[i - 1] + (i * 0.15f);
+		}	
+	}
+	
+	/// <summary>
+	/// Returns the cost for the level after m_level, or the last cost once capped.
+	/// </summary>
+	public override int Require()
+	{
+		if(m_level < MAXLEVEL)
+			return m_Requires[m_level];
+			
+		return m_Requires[MAXLEVEL-1];
+	}
+	
+	/// <summary>
+	/// Level must be non-negative; anything from MAXLEVEL up returns the top entry.
+	/// </summary>
+	public override int Value(int Level)
+	{
+		if(Level >= MAXLEVEL) 
+		{
+			return m_value[MAXLEVEL-1];
+		}
+		return m_value[Level];
+	}	
+	
+	public float RealValue(int Level)
+	{
+		if(Level >= MAXLEVEL) 
+		{
+			return m_RealValue[MAXLEVEL-1];
+		}
+		return m_RealValue[Level];
+	}	
+	
+}
