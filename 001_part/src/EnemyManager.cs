@@ -162,6 +162,9 @@ public class EnemyManager : MonoBehaviour {
 		   && m_CurrentSpawnCounter >= GameRunningData.m_pIns.g_MaxWave
 		   && GameRunningData.m_pIns.m_Killed >= GameRunningData.m_pIns.TotalCreated
 		   ){
+			int Level = PlayerPrefs.GetInt("Level");
+			// A boss stage (every tenth, and stage 4 for the boss tutorial) brings its boss once the waves are cleared.
+			if( !bCreateBoss && ( Level % 10 == 0 || Level == 4 ) ) { CreateBoss(); return; }
 			EnterResult = true ;
 			EnterResultCounter = Time.time;
 		}
@@ -533,9 +536,7 @@ public class EnemyManager : MonoBehaviour {
 	
 	void CreateEnemy( int HNum, int VNum, EnemyInfo InEnemyInfo, int Type )
 	{
-		// Names are chosen from EnemyIndex, but the pool was filled using Type; the mapping here
-		// puts FeiLong at 21, not 22.
-		int EnemyIndex = (int)InEnemyInfo.m_EnemyType;
+		int EnemyIndex = Type;
 		if( EnemyIndex < 0 )
 		{
 			Debug.LogError( "EnemyIndex out of range at CreateEnemy. EnemyIndex:" + EnemyIndex );
@@ -557,13 +558,13 @@ public class EnemyManager : MonoBehaviour {
 				EnemyTypeName = "EnemyYeZhu(Clone)";
 			}else if( EnemyIndex == 21 )
 			{
-				EnemyTypeName = "EnemyFeiLong(Clone)";
+				EnemyTypeName = "EnemyTouShiYuanShiRen1(Clone)";
 			}else if( EnemyIndex == 22 )
 			{
-				EnemyTypeName = "EnemyXingXing(Clone)";
+				EnemyTypeName = "EnemyFeiLong(Clone)";
 			}else if( EnemyIndex == 23 )
 			{
-				EnemyTypeName = "EnemyTouShiYuanShiRen1(Clone)";
+				EnemyTypeName = "EnemyXingXing(Clone)";
 			}else if( EnemyIndex == 24 )
 			{
 				EnemyTypeName = "EnemyTouShiChe1(Clone)";
@@ -645,6 +646,7 @@ public class EnemyManager : MonoBehaviour {
 
 		bCreateBoss = true;
 		m_LevelLogicInfo = LevelStaticData.GetSingleton().GetBossLevelInfo(Level);	
+		GameRunningData.m_pIns.g_MaxWave = m_LevelLogicInfo.m_SpawnInfo.Length;
 		
 		MusicController.m_pIns.PlayMusicByIndex( 3, true );
 	}

@@ -115,9 +115,7 @@ public class LevelStaticData
                 k = x - 1; //炮台类型索引
                 Ment = j[k];
 
-                // Only the single-tower case uses an enemy count of 0 in the SpawnInfo
-                // constructor; every multi-tower entry passes 1.
-                m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(0);
+                m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);
                 m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
                 m_LevelInfo.m_SpawnInfo[0].m_Type = Ment;
             }
@@ -380,8 +378,6 @@ public class LevelStaticData
                 //大波怪
                 if (Level == 1)
                 {
-                    // On levels 1 to 5 nEnemyCount is never assigned in this branch, so these
-                    // super waves are created with count 0.
                     nTempCount = UnityEngine.Random.Range(2, 3);
                 }
                 else if (Level == 2 || Level == 3)
@@ -414,9 +410,8 @@ public class LevelStaticData
                             nTempCount = (int)(nTempCount * 0.6f);
 
 
-                    nEnemyCount = (int)nTempCount;
-
                 }
+                nEnemyCount = (int)nTempCount;
 
                 // Type 24 never appears as a super wave; the super wave uses the basic type
                 // instead.

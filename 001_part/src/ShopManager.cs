@@ -117,7 +117,7 @@ public class ShopManager : MonoBehaviour
 			
 			SoundController.m_pIns.PlaySoundByName("Button_Menu");
 			
-			nNumber = GameRunningData.GoldList[nSeleted];
+			nNumber = GameRunningData.GoldList[(nTab == 0 && nSeleted < 4) ? nSeleted : nSeleted - 1];
 			ShowShopComfirm(nSeleted);		
 
 		}

@@ -1,0 +1,7 @@
+public enum BATTLE_SHOP_INDEX
+{
+	BOOM_001 = 6,
+	BOOM_002 = 7,
+	BOOM_003 = 8,
+	ACTIVE_GAME = 9,
+}

@@ -1,0 +1,8 @@
+public enum FENCE_STATE
+{
+	PERFECT,
+	GOOD,
+	WEAK,
+	CRASH,
+	NONE,
+}

@@ -1,0 +1,4 @@
+public enum MOVE_TYPE
+{
+	MOVE_LINE,
+}

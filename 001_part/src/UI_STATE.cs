@@ -1,0 +1,10 @@
+public enum UI_STATE
+{
+	UI_MENU,
+	UI_STATUS,
+	UI_TALENT,
+	UI_SHOP,
+	UI_BATTLE,
+	UI_RESULT,
+	UI_GAMEOVER,
+}

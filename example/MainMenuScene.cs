@@ -1,0 +1,76 @@
+// The "MainMenu" scene (title, options and the status screen) and the "Loading" scene.
+using UnityEngine;
+
+public static class MainMenuScene
+{
+	public static void Build()
+	{
+		GameUIController ui = Scene.Add<GameUIController>("UIController", "UIController");
+		MainLogic logic = Scene.Add<MainLogic>("MainLogic");
+		MenuManager menu = Scene.Add<MenuManager>("MenuManager");
+		StatusManager status = Scene.Add<StatusManager>("StatusManager");
+		Scene.Add<BuildingData>("BuildingData");
+		UpgradeEXPUIController upgrade = Scene.Add<UpgradeEXPUIController>("UpgradeEXPUIController");
+		TutorialManager tutorial = Tutorial(ui.gameObject);
+
+		logic.UIController = ui.gameObject;
+		logic.TutorialManager = tutorial.gameObject;
+
+		menu.GameUIController = ui.gameObject;
+		menu.m_pUIPanelManager = Panels(out menu.m_LogoPanel, out menu.m_MainPanel);
+		menu.m_BG_Group = new GameObject[2];
+		for (int i = 0; i < menu.m_BG_Group.Length; i++)
+			menu.m_BG_Group[i] = Scene.Add<MainMenuMovement>("Background" + i).gameObject;
+
+		status.TutorialManager = tutorial.gameObject;
+		status.BuildUnit = new GameObject[7];
+		for (int i = 0; i < status.BuildUnit.Length; i++)
+		{
+			BuildUnit unit = Scene.Add<BuildUnit>("BuildUnit" + i);
+			Scene.Fill(unit);
+			status.BuildUnit[i] = unit.gameObject;
+		}
+
+		ui.MenuManager = menu.gameObject;
+		ui.StatusManager = status.gameObject;
+		ui.MainLogic = logic.gameObject;
+		ui.TutorialManager = tutorial.gameObject;
+		ui.m_UpgradeEXPUIController = upgrade.gameObject;
+		ui.m_pUIPanelManager = menu.m_pUIPanelManager;
+
+		Scene.Fill(ui, ("Purduct", 5));
+		Scene.Fill(logic);
+		Scene.Fill(menu);
+		Scene.Fill(status, ("Icon_ShadowGroup", 7));
+		Scene.Fill(upgrade);
+		FirstScene.Camera(null);
+	}
+
+	// The title's panels, children of the panel manager so that BringIn finds them by name.
+	static UIPanelManager Panels(out GameObject logo, out GameObject main)
+	{
+		UIPanelManager panels = Scene.Add<UIPanelManager>("UIPanelManager");
+		logo = Scene.Obj("LogoPanel");
+		main = Scene.Obj("MainPanel");
+		GameObject temple = Scene.Obj("PanelTemple");
+		logo.transform.parent = main.transform.parent = temple.transform.parent = panels.transform;
+		main.SetActive(false);
+		temple.SetActive(false);
+		return panels;
+	}
+
+	// The tutorial's dialogs are blank placeholders; there is one per step.
+	public static TutorialManager Tutorial(GameObject ui)
+	{
+		TutorialManager tutorial = Scene.Add<TutorialManager>("TutorialManager");
+		tutorial.GameUIController = ui;
+		Scene.Fill(tutorial, ("DialogArray", 21), ("m_IsShowUpBG", 21), ("TalentTutorialDialogArray", 11), ("m_IsShowUpBG_Talent", 11));
+		return tutorial;
+	}
+
+	public static void BuildLoading()
+	{
+		Scene.Add<LoadingManager1>("LoadingManager");
+		FirstScene.Camera(null);
+	}
+}

@@ -1,0 +1,36 @@
+// The skill objects of the "Battle" scene: the SkillManager object, the skill-UI controller (named and
+// tagged "SkillUIController"; its Invoke_Fire / Invoke_Ice / Invoke_Thunder / Invoke_SuperBomb are what
+// the skill buttons call) and one button per element ("SkillFire", "SkillIce", "SkillThunder") with
+// SkillUI, its cooldown ring child and one icon per tier.
+using UnityEngine;
+
+public static class SkillScene
+{
+	public static void Add(GameUIController ui, TutorialManager tutorial)
+	{
+		GameObject manager = Scene.Add<SkillManager>("SkillManager").gameObject;
+		ui.SkillManager = manager;
+		tutorial.SkillManager = manager;
+
+		SkillUIController controller = Scene.Add<SkillUIController>("SkillUIController", "SkillUIController");
+		controller.SkillButtons = new GameObject[3];
+		controller.TierIcons = new GameObject[9];
+		for (int e = 0; e < 3; e++)
+		{
+			string name = "Skill" + SkillManager.ElementName[e];
+			SkillUI button = Scene.Add<SkillUI>(name);
+			button.Circle = Child(name + "Circle", button);
+			button.Circle.AddComponent<SkillCircle>();
+			Scene.Fill(button);
+			controller.SkillButtons[e] = button.gameObject;
+			for (int t = 0; t < 3; t++) controller.TierIcons[e * 3 + t] = Child(name + "Tier" + (t + 1), button);
+		}
+	}
+
+	static GameObject Child(string name, Component parent)
+	{
+		GameObject go = Scene.Obj(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+}

@@ -1,0 +1,64 @@
+// One game per test: a fresh engine, the start's scene builders, its own PlayerPrefs file and a captured log.
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class TestGame : IDisposable
+{
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter m_Log = new StringWriter();
+
+	public TestGame()
+	{
+		Directory.CreateDirectory(m_Dir);
+		Runtime.Reset();
+		PlayerPrefs.FilePath = Path.Combine(m_Dir, "test.prefs");
+		Debug.Output = m_Log;
+		UnityEngine.Random.seed = 1;
+		Scenes.RegisterAll();
+	}
+
+	public string Log { get { return m_Log.ToString(); } }
+
+	// Loads the first scene and runs until the title ("MainMenu") is in.
+	public void Boot()
+	{
+		Runtime.Boot(Scenes.First);
+		for (int i = 0; i < 10 && Application.loadedLevelName != "MainMenu"; i++) Runtime.Frames(1);
+		Runtime.Frames(2);
+	}
+
+	// A second run on the same save: a new engine that reads the PlayerPrefs file again.
+	public void Restart()
+	{
+		PlayerPrefs.Flush();
+		string prefs = PlayerPrefs.FilePath;
+		Runtime.Reset();
+		PlayerPrefs.FilePath = prefs;
+		Scenes.RegisterAll();
+		Boot();
+	}
+
+	public void Frames(int n) { Runtime.Frames(n); }
+
+	// Runs the start's typed commands, e.g. "click UIController Status2Talent".
+	public void Run(params string[] commands)
+	{
+		foreach (string c in commands) Program.Run(c);
+	}
+
+	public static int Pref(string key) { return PlayerPrefs.GetInt(key); }
+
+	public static void Set(string key, int value) { PlayerPrefs.SetInt(key, value); }
+
+	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	public void Dispose()
+	{
+		Debug.Output = Console.Out;
+		Runtime.Reset();
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+	}
+}
