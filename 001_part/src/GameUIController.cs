@@ -549,7 +549,7 @@ public class GameUIController : MonoBehaviour {
 
             m_DebugGroup.SendMessage("DebugStart");
 
-            AudioManager.m_pIns.SetPause(false);
+            AudioManager.m_pIns.SetPause(true);
         }
         else {
             m_PauseButton.active = true;
@@ -557,7 +557,7 @@ public class GameUIController : MonoBehaviour {
             SkillManager.SendMessage("SpeedUp");
             m_DebugGroup.SendMessage("DebugFinish");
 
-            AudioManager.m_pIns.SetPause(true);
+            AudioManager.m_pIns.SetPause(false);
         }
     }
 

@@ -24,6 +24,6 @@ public class SoundController : MonoBehaviour
 
 	public void SetMute(bool bMute)
 	{
-		;
+		GameRunningData.m_pIns.bSoundMute = bMute;
 	}
 }
