@@ -125,7 +125,7 @@ public static class BattleScene
 		go.AddComponent<SpriteAnimation>().endEvent = "";
 	}
 
-	// Normal enemies walk at 30 and hit for 5; the throwers (21, 24) stop short of the fence; the
+	// Normal enemies walk at 30 and hit for 2; the throwers (21, 24) stop short of the fence; the
 	// bosses and towers (25 to 35) are slow, strong and gain 100 HP a stage.
 	static GameObject Enemy(int type)
 	{
@@ -135,7 +135,7 @@ public static class BattleScene
 			: type >= 25 ? go.AddComponent<EnemyBoss>() : go.AddComponent<EnemyBase>();
 		enemy.m_EnemyType = (ENEMY_TYPE)type;
 		enemy.m_BaseMoveSpeed = type >= 25 ? 15f : 30f;
-		enemy.m_Attack = type >= 25 ? 20 : 5;
+		enemy.m_Attack = type >= 25 ? 10 : 2;
 		enemy.m_HPAddRate = type >= 25 ? 100f : 10f;
 		enemy.m_AttackDistance = type == 21 || type == 24 ? 250f : 0f;
 		return go;

@@ -37,7 +37,7 @@ public class SkillManager : MonoBehaviour
 		for (int i = 0; i < 3; i++)
 		{
 			m_Tier[i] = PlayerPrefs.GetInt("CurrentMagicEquip_" + ElementName[i]);
-			Debug.Log(":  Skill " + ElementName[i] + " tier " + (m_Tier[i] + 1));
+			Debug.Log(":  Skill " + ElementName[i] + (m_Tier[i] < 0 ? " locked" : " tier " + (m_Tier[i] + 1)));
 		}
 		SkillUIController.m_pIns.ShowTier();
 	}
@@ -91,11 +91,11 @@ public class SkillManager : MonoBehaviour
 
 	/// <summary>
 	/// Power of the equipped tier raised by the mage building's bonus (percent); 0 when nothing
-	/// is equipped.
+	/// is equipped, and for the super bomb.
 	/// </summary>
 	public int Power(int Element)
 	{
-		if (m_Tier[Element] < 0)
+		if (Element == SUPERBOMB || m_Tier[Element] < 0)
 		{
 			return 0;
 		}

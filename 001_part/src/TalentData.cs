@@ -88,13 +88,13 @@ public class TalentData
 	}
 	
 	/// <summary>
-	/// Loads the talent levels from PlayerPrefs; a missing key keeps the level in memory.
+	/// Loads the talent levels from PlayerPrefs.
 	/// </summary>
 	public void GetTalentData()
 	{
 		for(int i = 0; i < m_TalentList.Count; i++)
 		{
-			m_TalentList[i].m_level = PlayerPrefs.GetInt(m_TalentKeys[i], m_TalentList[i].m_level);
+			m_TalentList[i].m_level = PlayerPrefs.GetInt(m_TalentKeys[i]);
 		}
 	}
 	
@@ -102,7 +102,7 @@ public class TalentData
 	{
 		for(int i = 0; i < m_WeaponList.Count; i++)
 		{
-			m_WeaponList[i].m_level = PlayerPrefs.GetInt(m_WeaponKeys[i], m_WeaponList[i].m_level);
+			m_WeaponList[i].m_level = PlayerPrefs.GetInt(m_WeaponKeys[i]);
 		}
 	}
 	

@@ -1,0 +1,198 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	// A saved game past the tutorial, from the Talent scene's Play button into stage `level`.
+	static TestGame Battle(int level, params (string key, int value)[] prefs)
+	{
+		TestGame g = new TestGame();
+		g.Boot();
+		foreach (string key in new[] { "TeachTalent", "TeachMagic", "TeachWeapon" }) TestGame.Set(key, 1);
+		TestGame.Set("Tutorial", 0);
+		TestGame.Set("Level", level);
+		foreach (var p in prefs) TestGame.Set(p.key, p.value);
+		g.Run("click UIController Status2Talent", "frames 10", "click UIController TalentPlay", "frames 10");
+		return g;
+	}
+
+	// Holds the pointer on the enemy nearest the fence, as a player would, until `done` or the scene changes.
+	static void Fight(TestGame g, int frames, Func<bool> done = null)
+	{
+		for (int i = 0; i < frames && Application.loadedLevelName == "Battle" && (done == null || !done()); i++)
+		{
+			EnemyBase target = Runtime.Objects.Where(o => o.activeInHierarchy && o.tag == "Enemy").Select(o => o.GetComponent<EnemyBase>())
+				.Where(e => e.m_HP > 0 && e.transform.position.x < 470).OrderBy(e => e.transform.position.x).FirstOrDefault();
+			if (target != null) Input.Hold(target.transform.position.x + 480, target.transform.position.y + 320);
+			else Input.Release();
+			g.Frames(1);
+		}
+		Input.Release();
+	}
+
+	static void UntilGameOver(TestGame g)
+	{
+		for (int i = 0; i < 9000 && !GameRunningData.m_pIns.bGameOver; i++) g.Frames(1);
+	}
+
+	[Fact]
+	public void TalentPlayStartsTheStageWhoseEnemiesHitTheFence()
+	{
+		using var g = Battle(2);
+		Assert.Equal("Battle", Application.loadedLevelName);
+		Assert.Contains("text GameUIController.StageNumber: 2", g.Log);
+		Fence fence = TestGame.Find<Fence>("Fence");
+		g.Frames(900);
+		Assert.True(GameRunningData.m_pIns.TotalCreated > 0);
+		Assert.True(fence.m_HP < fence.m_BaseHP);
+		Assert.Equal(fence.m_HP.ToString(), fence.m_HP_UI.Text);
+		Assert.Contains(Runtime.Objects, o => o.name == "EffectStone(Clone)");
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void ArrowsKillEnemiesForKillsAndCoins()
+	{
+		using var g = Battle(1);
+		int coins = GameRunningData.m_pIns.m_GlobleCoins;
+		Fight(g, 600);
+		int killed = GameRunningData.m_pIns.m_Killed;
+		Assert.True(killed > 3);
+		Assert.Equal(coins + killed, GameRunningData.m_pIns.m_GlobleCoins);
+		Assert.Contains("text GameUIController.CoinsNumber: " + (coins + killed), g.Log);
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void ClearingTheLastWaveSavesTheRewardsAndALevelUp()
+	{
+		using var g = Battle(2, ("CurrentEXP", 45));
+		Fight(g, 4000);
+		g.Frames(300);
+		Assert.Equal("Result", Application.loadedLevelName);
+		Assert.Equal(GameRunningData.m_pIns.TotalCreated, GameRunningData.m_pIns.m_Killed);
+		Assert.Equal(3, TestGame.Pref("Level"));
+		Assert.Equal(2, TestGame.Pref("PlayerLevel"));
+		Assert.True(TestGame.Pref("Coins") > 150 + GameRunningData.m_pIns.m_Killed);
+		Assert.Equal(GameRunningData.m_pIns.g_CurrentEXP, TestGame.Pref("CurrentEXP"));
+		Assert.True(GameObject.Find("ResultManager.ResultComplete_CN").activeSelf);
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void FenceDownOffersAReviveForWaterAndUnpaidEndsFailed()
+	{
+		using var g = Battle(2, ("Water", 1));
+		Fence fence = TestGame.Find<Fence>("Fence");
+		UntilGameOver(g);
+		Assert.True(GameObject.Find("GameUIController.m_GameOverPanel").activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+
+		g.Run("click UIController _invoke_Relive_Sure", "frames 1");
+		Assert.Equal(0, TestGame.Pref("Water"));
+		Assert.Equal(fence.m_BaseHP, fence.m_HP);
+		Assert.Equal(1f, Time.timeScale);
+
+		UntilGameOver(g);
+		g.Run("click UIController _invoke_Relive_Sure", "frames 5");
+		Assert.Contains("BuyItemTrigger 10", g.Log);
+		Assert.Equal("Result", Application.loadedLevelName);
+		Assert.True(GameObject.Find("ResultManager.ResultFailed_CN").activeSelf);
+		Assert.Equal(2, TestGame.Pref("Level"));
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void PauseResumeDoubleSpeedAndMeatForMana()
+	{
+		using var g = Battle(2, ("Gems", 2));
+		g.Run("click UIController Invoke_Option");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(GameObject.Find("BattleUIManager.m_PauseUI").activeSelf);
+		g.Run("click UIController Invoke_Resume");
+		Assert.Equal(1f, Time.timeScale);
+		g.Run("click BattleUIManager Invoke_GameSpeed");
+		Assert.Equal(2f, Time.timeScale);
+
+		Fence fence = TestGame.Find<Fence>("Fence");
+		fence.MSG_Game(new MsgReduceMana { m_Mana = 80 });
+		g.Run("click UIController Invoke_UseGem");
+		Assert.Equal(1, TestGame.Pref("Gems"));
+		Assert.Equal(fence.m_BaseMP - 80 + 51, fence.m_MP);
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void ABossStageBringsItsBossAfterTheWaves()
+	{
+		using var g = Battle(10, ("UnlockAllStage", Common.INT_ACTIVE_GAME + Common.INT_MASK),
+			("Talent_01_Strength_Level", 20), ("Talent_05_PenetrateShot_Level", 10));
+		Func<GameObject> boss = () => Runtime.Objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == "Enemy" && o.GetComponent<EnemyBoss>() != null);
+		Fight(g, 6000, () => boss() != null);
+		Assert.Equal("EnemyYuanshirenBoss1(Clone)", boss().name);
+		Fight(g, 3000);
+		g.Frames(200);
+		Assert.Equal(11, TestGame.Pref("Level"));
+		Assert.Equal(4, TestGame.Pref("Gems"));
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void StageThreeStopsAtTheUnlockPromptAndStaysLockedUnpaid()
+	{
+		using var g = Battle(3);
+		g.Run("frames 90", "tap 480 320", "frames 5");
+		Assert.True(GameObject.Find("GameUIController.m_GameActivePanel").activeSelf);
+		g.Frames(300);
+		Assert.Equal(0, GameRunningData.m_pIns.TotalCreated);
+
+		g.Run("click UIController _invoke_ActiveGame_Sure", "click UIController Battle_Comfirm", "frames 5");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(3, TestGame.Pref("Level"));
+		Assert.NotEqual(Common.INT_ACTIVE_GAME, TestGame.Pref("UnlockAllStage") - Common.INT_MASK);
+		Assert.Empty(Runtime.Errors);
+	}
+
+	// Slip 7.7: the one-turret boss wave holds its one boss.
+	[Fact]
+	public void AOneTurretBossWaveHoldsItsBoss()
+	{
+		SpawnInfo wave = LevelStaticData.GetSingleton().GetBossLevelInfo(4).m_SpawnInfo[0];
+		Assert.Equal(25, wave.m_Type);
+		Assert.Single(wave.m_EnemyInfo);
+	}
+
+	// Slip 7.8: stage 1-5 super waves are two enemies.
+	[Fact]
+	public void EarlySuperWavesHaveTwoEnemies()
+	{
+		LevelLogicInfo stage = LevelStaticData.GetSingleton().GetLevelInfo(1);
+		Assert.All(stage.m_SpawnInfo.Where(w => w.m_bSuperWave), w => Assert.Equal(2, w.m_EnemyCount));
+	}
+
+	[Fact]
+	public void IceStopsAnEnemyForTheIceTime()
+	{
+		using var g = Battle(1);
+		g.Frames(150);
+		EnemyBase enemy = Runtime.Objects.First(o => o.activeInHierarchy && o.tag == "Enemy").GetComponent<EnemyBase>();
+		float x = enemy.transform.position.x;
+		enemy.SendMessage("MSG_Game", new MsgSkillIce { m_Power = 1 });
+		g.Frames((int)(EnemyData.IceDeltaTime * 30) - 5);
+		Assert.Equal(x, enemy.transform.position.x);
+		g.Frames(30);
+		Assert.True(enemy.transform.position.x < x);
+	}
+
+	[Fact]
+	public void AnEffectEndsAfterItsDurationAndIsHandedOutAgain()
+	{
+		using var g = Battle(1);
+		GameObject hit = EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.Effect_Hited, Vector3.zero);
+		g.Frames(15);
+		Assert.False(hit.activeSelf);
+		Assert.Same(hit, EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.Effect_Hited, Vector3.zero));
+	}
+}
