@@ -25,8 +25,9 @@ public static class BattleScene
 
 		GameObject arrow = Scene.Prefab("Arrow", "NPC");
 		Sprite(arrow);
-		arrow.AddComponent<BoxCollider>().size = new Vector3(40f, 10f, 1f);
-		arrow.GetComponent<BoxCollider>().isTrigger = true;
+		BoxCollider arrowCollider = arrow.AddComponent<BoxCollider>();
+		arrowCollider.size = new Vector3(40f, 10f, 1f);
+		arrowCollider.isTrigger = true;
 		arrow.AddComponent<ArrowBase>();
 		// 23 bows by CurrentEquip, then the tutorial bow.
 		bows.Bow = new GameObject[24];
@@ -36,7 +37,7 @@ public static class BattleScene
 			Sprite(bows.Bow[i]);
 			BowBase bow = bows.Bow[i].AddComponent<BowBase>();
 			bow.m_Bullet = arrow;
-			bow.m_DeadBullets = new System.Collections.Generic.List<GameObject>();
+			Scene.Fill(bow);
 		}
 
 		enemies.EnemyData = new GameObject[EnemyNames.Length];
@@ -99,6 +100,7 @@ public static class BattleScene
 		Scene.Fill(battleUI, ("m_TeachGroup", 8));
 		ui.m_PauseButton = battleUI.m_PauseButton;
 		ui.m_PauseUI = battleUI.m_PauseUI;
+		tutorial.GameSpeedCover = battleUI.GameSpeedCover;
 		Scene.Fill(ui);
 		Scene.Fill(tutorial, ("DialogArray", 21), ("m_IsShowUpBG", 21), ("TalentTutorialDialogArray", 11), ("m_IsShowUpBG_Talent", 11));
 		Scene.Fill(enemies);

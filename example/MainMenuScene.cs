@@ -5,8 +5,9 @@ public static class MainMenuScene
 {
 	public static void Build()
 	{
-		GameUIController ui = Scene.Add<GameUIController>("UIController", "UIController");
+		// MainLogic starts first: its ShowMenu reads "Tutorial" before an all-complete GameUIController clears it.
 		MainLogic logic = Scene.Add<MainLogic>("MainLogic");
+		GameUIController ui = Scene.Add<GameUIController>("UIController", "UIController");
 		MenuManager menu = Scene.Add<MenuManager>("MenuManager");
 		StatusManager status = Scene.Add<StatusManager>("StatusManager");
 		Scene.Add<BuildingData>("BuildingData");
@@ -59,13 +60,23 @@ public static class MainMenuScene
 		return panels;
 	}
 
-	// The tutorial's dialogs are blank placeholders; there is one per step.
 	public static TutorialManager Tutorial(GameObject ui)
 	{
 		TutorialManager tutorial = Scene.Add<TutorialManager>("TutorialManager");
 		tutorial.GameUIController = ui;
-		Scene.Fill(tutorial, ("DialogArray", 21), ("m_IsShowUpBG", 21), ("TalentTutorialDialogArray", 11), ("m_IsShowUpBG_Talent", 11));
+		FillTutorial(tutorial);
 		return tutorial;
+	}
+
+	// The tutorial's dialogs are blank placeholders, one per step, children of its group: hiding the
+	// group hides them (TutorialManager reads a closed dialog as inactive). The demo fight casts a
+	// spell every 3 s.
+	public static void FillTutorial(TutorialManager tutorial)
+	{
+		tutorial.SpellSKillTimeRate = 3f;
+		Scene.Fill(tutorial, ("DialogArray", 21), ("m_IsShowUpBG", 21), ("TalentTutorialDialogArray", 11), ("m_IsShowUpBG_Talent", 11));
+		foreach (GameObject[] dialogs in new[] { tutorial.DialogArray, tutorial.TalentTutorialDialogArray })
+			foreach (GameObject dialog in dialogs) dialog.transform.parent = tutorial.TutorialGroup.transform;
 	}
 
 	public static void BuildLoading()

@@ -44,11 +44,12 @@ public class BattleTests
 		Assert.Equal("Battle", Application.loadedLevelName);
 		Assert.Contains("text GameUIController.StageNumber: 2", g.Log);
 		Fence fence = TestGame.Find<Fence>("Fence");
-		g.Frames(900);
-		Assert.True(GameRunningData.m_pIns.TotalCreated > 0);
+		// In 10 s the walkers are still on their way: only the throwers' stones can have hit.
+		g.Frames(300);
 		Assert.True(fence.m_HP < fence.m_BaseHP);
+		g.Frames(600);
+		Assert.Contains(Runtime.Objects, o => o.activeInHierarchy && o.tag == "Enemy" && o.transform.position.x <= Common.FENCE_X);
 		Assert.Equal(fence.m_HP.ToString(), fence.m_HP_UI.Text);
-		Assert.Contains(Runtime.Objects, o => o.name == "EffectStone(Clone)");
 		Assert.Empty(Runtime.Errors);
 	}
 

@@ -54,7 +54,6 @@ public class EnemyBase : MonoBehaviour
 		m_BaseHP = (int)((GameRunningData.m_pIns.m_CurrentStage - 1) * m_HPAddRate) + BaseHP[(int)m_EnemyType - 18];
 		m_WaitingTime = 3f;
 		m_HP = m_BaseHP;
-		m_MoveType = MOVE_TYPE.MOVE_LINE;
 		Relogic();
 	}
 
@@ -141,15 +140,16 @@ public class EnemyBase : MonoBehaviour
 		switch (Msg.m_MsgType)
 		{
 			case MESSAGE_TYPE.MSG_BATTLE:
-				int Attack = ((MsgBattle)Msg).Attacker.m_Attack;
+				int Harm = ((MsgBattle)Msg).Attacker.m_Attack;
 				// 暴击: CriticalRate% 的机会双倍伤害
 				if (Random.Range(0, 100) < GameRunningData.m_pIns.CriticalRate)
 				{
-					Attack *= 2;
+					Harm *= 2;
 					EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.Effect_Critical, transform.position);
 				}
+				// 击退
 				m_JiTuiTime = Time.time + GameRunningData.m_pIns.JiTuiTime;
-				Damage(Attack);
+				Damage(Harm);
 				break;
 			case MESSAGE_TYPE.MSG_ITEM_FIREBOMB:
 				Damage(((MsgItemFireBomb)Msg).m_Power);

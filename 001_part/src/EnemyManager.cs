@@ -163,7 +163,8 @@ public class EnemyManager : MonoBehaviour {
 		   && GameRunningData.m_pIns.m_Killed >= GameRunningData.m_pIns.TotalCreated
 		   ){
 			int Level = PlayerPrefs.GetInt("Level");
-			// A boss stage (every tenth, and stage 4 for the boss tutorial) brings its boss once the waves are cleared.
+			// A boss stage (every tenth, and stage 4 for the boss tutorial) brings its boss once the
+			// waves are cleared.
 			if( !bCreateBoss && ( Level % 10 == 0 || Level == 4 ) ) { CreateBoss(); return; }
 			EnterResult = true ;
 			EnterResultCounter = Time.time;

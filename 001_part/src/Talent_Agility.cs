@@ -6,8 +6,6 @@ public class Talent_Agility : TalentBase
 	public const int MAXLEVEL = 20;
 	public int MaxLevel;
 	
-	private int[] m_Requires = new int[MAXLEVEL];
-	
 	public Talent_Agility()
 	{
 		MaxLevel = MAXLEVEL;
@@ -17,11 +15,7 @@ public class Talent_Agility : TalentBase
 		m_description = "Shoot your arrows faster.";
 		
 		// Costs step by 100: 100, 200 … 2000.
-		m_Requires[0] = 100;
-		for(int i = 1; i < MAXLEVEL; i++)
-		{
-			m_Requires[i] += m_Requires[i - 1] + 100;
-		}
+		m_Cost = Steps(MAXLEVEL, 100, 100);
 		
 		// Seconds between shots, 15 ms less a level: 0.44, 0.425 (level 1) … 0.14.
 		// The value shown is shots a minute: 136, 141 … 428.
@@ -32,40 +26,5 @@ public class Talent_Agility : TalentBase
 			m_RealValue[i] = (440 - 15 * i) / 1000f;
 			m_value[i] = 60000 / (440 - 15 * i);
 		}
-	}
-	
-	/// <summary>
-	/// m_level indexes the cost of the next level; at the cap it repeats the last cost.
-	/// </summary>
-	public override int Require()
-	{
-		if(m_level < MAXLEVEL)
-			return m_Requires[m_level];
-			
-		return m_Requires[MAXLEVEL - 1];
-	}
-	
-	/// <summary>
-	/// Level must be non-negative; anything above MAXLEVEL returns the top entry.
-	/// </summary>
-	public override int Value(int Level)
-	{
-		if(Level >= MAXLEVEL) 
-		{
-			return m_value[MAXLEVEL];
-		}
-		return m_value[Level];
-	}
-	
-	/// <summary>
-	/// Level is clamped the same way as Value.
-	/// </summary>
-	public float RealValue(int Level)
-	{
-		if(Level >= MAXLEVEL) 
-		{
-			return m_RealValue[MAXLEVEL];
-		}
-		return m_RealValue[Level];
 	}
 }

@@ -6,8 +6,6 @@ public class Talent_MultiArrow : TalentBase
 	public const int MAXLEVEL = 10;
 	public int MaxLevel;
 	
-	private int[] m_Requires = new int[MAXLEVEL];
-	
 	// BowBase spreads 1 to 5 arrows; more arrows share the damage, so the total still grows:
 	// 100, 100, 110, 120, 135, 150, 165, 180, 200, 225, 250 %.
 	private int[] m_ArrowNumber = new int[] { 1, 2, 2, 2, 3, 3, 3, 4, 4, 5, 5 };
@@ -22,36 +20,9 @@ public class Talent_MultiArrow : TalentBase
 		m_description = "Shoot several arrows at once.";
 		
 		// Costs step by 150: 300, 450 … 1650.
-		m_Requires[0] = 300;
-		for(int i = 1; i < MAXLEVEL; i++)
-		{
-			m_Requires[i] += m_Requires[i - 1] + 150;
-		}
+		m_Cost = Steps(MAXLEVEL, 300, 150);
 		
 		m_value = m_ArrowNumber;
-	}
-	
-	/// <summary>
-	/// m_level indexes the cost of the next level; at the cap it repeats the last cost.
-	/// </summary>
-	public override int Require()
-	{
-		if(m_level < MAXLEVEL)
-			return m_Requires[m_level];
-			
-		return m_Requires[MAXLEVEL - 1];
-	}
-	
-	/// <summary>
-	/// Arrows a shot; levels above MAXLEVEL (bought level plus the bow's bonus) return the top entry.
-	/// </summary>
-	public override int Value(int Level)
-	{
-		if(Level >= MAXLEVEL) 
-		{
-			return m_value[MAXLEVEL];
-		}
-		return m_value[Level];
 	}
 	
 	public int GetArrowNumber(int Level)
@@ -64,10 +35,6 @@ public class Talent_MultiArrow : TalentBase
 	/// </summary>
 	public int GetArrowDamage(int Level)
 	{
-		if(Level >= MAXLEVEL) 
-		{
-			return m_ArrowDamage[MAXLEVEL];
-		}
-		return m_ArrowDamage[Level];
+		return Top(m_ArrowDamage, Level);
 	}
 }

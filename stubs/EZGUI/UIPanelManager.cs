@@ -7,7 +7,7 @@ public class UIPanelManager : MonoBehaviour
 
 	public void BringIn(string panelName)
 	{
-		Debug.Log("panel " + panelName);
+		if (m_current == null || m_current.name != panelName) Debug.Log("panel " + panelName);
 		m_current = null;
 		for (int i = 0; i < transform.childCount; i++)
 		{
