@@ -102,7 +102,7 @@ public static class BattleScene
 		ui.m_PauseUI = battleUI.m_PauseUI;
 		tutorial.GameSpeedCover = battleUI.GameSpeedCover;
 		Scene.Fill(ui);
-		Scene.Fill(tutorial, ("DialogArray", 21), ("m_IsShowUpBG", 21), ("TalentTutorialDialogArray", 11), ("m_IsShowUpBG_Talent", 11));
+		MainMenuScene.FillTutorial(tutorial);
 		Scene.Fill(enemies);
 		Scene.Fill(fence, ("LiBa", 3));
 		foreach (GameObject hidden in new[] { ui.m_PauseUI, ui.m_GameOverPanel, ui.m_GameActivePanel, ui.ComfirmGroup, ui.BattleShopGroup })
@@ -115,6 +115,7 @@ public static class BattleScene
 		GameUIController ui = Scene.Add<GameUIController>("UIController", "UIController");
 		ResultManager result = Scene.Add<ResultManager>("ResultManager");
 		ui.ResultManager = result.gameObject;
+		ui.TutorialManager = MainMenuScene.Tutorial(ui.gameObject).gameObject;
 		result.GameUIManager = ui.gameObject;
 		Scene.Fill(ui, ("Purduct", 0));
 		Scene.Fill(result);

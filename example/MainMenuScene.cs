@@ -5,7 +5,7 @@ public static class MainMenuScene
 {
 	public static void Build()
 	{
-		// MainLogic starts first: its ShowMenu reads "Tutorial" before an all-complete GameUIController clears it.
+		// MainLogic starts first: ShowMenu reads "Tutorial" before an all-complete GameUIController clears it.
 		MainLogic logic = Scene.Add<MainLogic>("MainLogic");
 		GameUIController ui = Scene.Add<GameUIController>("UIController", "UIController");
 		MenuManager menu = Scene.Add<MenuManager>("MenuManager");

@@ -1,19 +1,15 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class TutorialTests
 {
-	readonly ITestOutputHelper o;
-	public TutorialTests(ITestOutputHelper o) { this.o = o; }
-
 	static int Step { get { return GameRunningData.m_pIns.g_TeachStep; } }
 
-	// The player aims at the front enemy until the step changes.
-	static void Fight(TestGame g, System.Func<bool> until)
+	// The player holds the pointer on the enemy nearest the fence until done() holds.
+	static void Fight(TestGame g, System.Func<bool> done)
 	{
-		for (int i = 0; i < 9000 && !until(); i++)
+		for (int i = 0; i < 9000 && !done(); i++)
 		{
 			EnemyBase e = Runtime.Objects.Where(x => x.activeInHierarchy && x.tag == "Enemy").Select(x => x.GetComponent<EnemyBase>())
 				.Where(x => x != null && x.m_HP > 0 && x.transform.position.x < 470).OrderBy(x => x.transform.position.x).FirstOrDefault();
@@ -24,23 +20,47 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void Scratch()
+	public void BattleLessonsLeadFromTheTitleToTheStatusScreen()
 	{
 		using var g = new TestGame();
 		g.Boot();
-		g.Run("tap 400 300", "frames 5", "click MenuManager Invoke_Start", "frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 200",
-			"click SkillUIController Invoke_Fire", "frames 100", "click UIController Invoke_UseGem", "frames 150", "click BattleUIManager Invoke_GameSpeed", "frames 300",
-			"click BattleUIManager Invoke_GameSpeed");
-		o.WriteLine("step " + Step);
+		g.Run("tap 400 300", "frames 5", "click MenuManager Invoke_Start", "frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 200");
+		Assert.Equal(3, Step);
+		Assert.Equal(0f, Time.timeScale);
+		g.Run("click SkillUIController Invoke_Fire", "frames 100");
+		Assert.Equal(4, Step);
+		g.Run("click UIController Invoke_UseGem", "frames 150", "click BattleUIManager Invoke_GameSpeed", "frames 300", "click BattleUIManager Invoke_GameSpeed");
+		Assert.Equal(7, Step);
 		Fight(g, () => GameRunningData.m_pIns.m_CurrentStage == 500);
-		g.Run("show");
-		o.WriteLine("step " + Step);
 		g.Run("frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 10");
-		o.WriteLine("step " + Step);
+		Assert.Equal(9, Step);
+		// The demo fight: the demo's spells, the closed step-9 dialog does not move it on again.
 		Fight(g, () => GameRunningData.m_pIns.m_CurrentStage == 2);
-		g.Run("show");
-		g.Run("frames 70", "tap 1 1", "frames 100", "show");
-		o.WriteLine(g.Log.Split('\n').Where(l => !l.StartsWith("panel") && !l.StartsWith("sound") && !l.StartsWith("text")).SkipWhile(l => !l.Contains("CreateTechEnemy")).Where(l => !l.Contains("Talent  -1")).Aggregate("", (a, b) => a + b + "\n"));
-		o.WriteLine(string.Join("\n", Runtime.Errors));
+		Assert.Equal(10, Step);
+		Assert.Contains(":  Thunder hit", g.Log);
+		g.Run("frames 70", "tap 1 1", "frames 70");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(11, Step);
+		Assert.NotNull(GameObject.Find("TutorialManager.DialogArray[11]"));
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void StatusAndTalentLessonsSaveTheNameAndTeachATalent()
+	{
+		using var g = new TestGame();
+		g.Boot();
+		GameRunningData.m_pIns.g_TeachStep = 11;
+		g.Run("click UIController Tutorial_Turn2Status", "frames 70", "tap 1 1", "frames 70", "type StatusManager.txtField Robin",
+			"tap 1 1", "frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 5", "click UIController Status2Talent", "frames 70");
+		Assert.Equal("Talent", Application.loadedLevelName);
+		Assert.Equal(0, TestGame.Pref("Tutorial"));
+		Assert.Equal("Robin", PlayerPrefs.GetString("PlayerName"));
+		Assert.Equal(0, GameRunningData.m_pIns.g_TeachStep_Talent);
+		g.Run("tap 1 1", "frames 5", "click TalentManager UpgradeButton", "click TalentManager Invoke_TutorialGift01", "frames 70", "tap 1 1", "frames 5");
+		Assert.Equal(2, TestGame.Pref("Talent_01_Strength_Level"));
+		Assert.Equal(1, TestGame.Pref("TeachTalent"));
+		Assert.Equal("Battle", Application.loadedLevelName);
+		Assert.Empty(Runtime.Errors);
 	}
 }

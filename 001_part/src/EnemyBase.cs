@@ -205,10 +205,9 @@ public class EnemyBase : MonoBehaviour
 		UIController.SendMessage("FreshCoins");
 		EnemyManager.m_pInstance.RemoveEnemy(gameObject);
 
-		// 教学关: 最后一只怪死后进入下一步
-		if (GameRunningData.m_pIns.g_IsTutorial && (GameRunningData.m_pIns.g_TeachStep == 7 || GameRunningData.m_pIns.g_TeachStep == 10)
-			&& EnemyManager.m_pInstance.m_CurrentSpawnCounter >= GameRunningData.m_pIns.g_MaxWave
-			&& GameRunningData.m_pIns.m_Killed >= GameRunningData.m_pIns.TotalCreated)
+		// 教学关: 最后一只怪死后进入下一步; 演示战 (第10步, 第500关的怪打不完) 在最后一波出来后的击杀时结束
+		if (GameRunningData.m_pIns.g_IsTutorial && EnemyManager.m_pInstance.m_CurrentSpawnCounter >= GameRunningData.m_pIns.g_MaxWave
+			&& (GameRunningData.m_pIns.g_TeachStep == 10 || GameRunningData.m_pIns.g_TeachStep == 7 && GameRunningData.m_pIns.m_Killed >= GameRunningData.m_pIns.TotalCreated))
 		{
 			UIController.SendMessage("EnterResultDelay", 2f);
 		}
