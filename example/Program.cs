@@ -59,6 +59,12 @@ public static class Program
 			SpriteText label = go.GetComponent<SpriteText>();
 			if (label != null && go.activeInHierarchy && label.Text != "") Print("  " + go.name + ": " + label.Text);
 		}
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Enemy"))
+		{
+			EnemyBase enemy = go.GetComponent<EnemyBase>();
+			Vector3 at = Camera.main.WorldToScreenPoint(go.transform.position);
+			if (enemy != null && enemy.m_HP > 0) Print("  enemy " + go.name + " at " + (int)at.x + " " + (int)at.y + " hp " + enemy.m_HP);
+		}
 		string prefs = "";
 		foreach (string key in Keys) prefs += key + "=" + PlayerPrefs.GetInt(key) + " ";
 		Print("prefs " + prefs);

@@ -18,20 +18,6 @@ public class BattleTests
 		return g;
 	}
 
-	// Holds the pointer on the enemy nearest the fence, as a player would, until `done` or the scene changes.
-	static void Fight(TestGame g, int frames, Func<bool> done = null)
-	{
-		for (int i = 0; i < frames && Application.loadedLevelName == "Battle" && (done == null || !done()); i++)
-		{
-			EnemyBase target = Runtime.Objects.Where(o => o.activeInHierarchy && o.tag == "Enemy").Select(o => o.GetComponent<EnemyBase>())
-				.Where(e => e.m_HP > 0 && e.transform.position.x < 470).OrderBy(e => e.transform.position.x).FirstOrDefault();
-			if (target != null) Input.Hold(target.transform.position.x + 480, target.transform.position.y + 320);
-			else Input.Release();
-			g.Frames(1);
-		}
-		Input.Release();
-	}
-
 	static void UntilGameOver(TestGame g)
 	{
 		for (int i = 0; i < 9000 && !GameRunningData.m_pIns.bGameOver; i++) g.Frames(1);
@@ -58,7 +44,7 @@ public class BattleTests
 	{
 		using var g = Battle(1);
 		int coins = GameRunningData.m_pIns.m_GlobleCoins;
-		Fight(g, 600);
+		g.Fight(600);
 		int killed = GameRunningData.m_pIns.m_Killed;
 		Assert.True(killed > 3);
 		Assert.Equal(coins + killed, GameRunningData.m_pIns.m_GlobleCoins);
@@ -70,7 +56,7 @@ public class BattleTests
 	public void ClearingTheLastWaveSavesTheRewardsAndALevelUp()
 	{
 		using var g = Battle(2, ("CurrentEXP", 45));
-		Fight(g, 4000);
+		g.Fight(4000);
 		g.Frames(300);
 		Assert.Equal("Result", Application.loadedLevelName);
 		Assert.Equal(GameRunningData.m_pIns.TotalCreated, GameRunningData.m_pIns.m_Killed);
@@ -131,9 +117,9 @@ public class BattleTests
 		using var g = Battle(10, ("UnlockAllStage", Common.INT_ACTIVE_GAME + Common.INT_MASK),
 			("Talent_01_Strength_Level", 20), ("Talent_05_PenetrateShot_Level", 10));
 		Func<GameObject> boss = () => Runtime.Objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == "Enemy" && o.GetComponent<EnemyBoss>() != null);
-		Fight(g, 6000, () => boss() != null);
+		g.Fight(6000, () => boss() != null);
 		Assert.Equal("EnemyYuanshirenBoss1(Clone)", boss().name);
-		Fight(g, 3000);
+		g.Fight(3000);
 		g.Frames(200);
 		Assert.Equal(11, TestGame.Pref("Level"));
 		Assert.Equal(4, TestGame.Pref("Gems"));

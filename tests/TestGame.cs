@@ -1,6 +1,7 @@
 // One game per test: a fresh engine, the start's scene builders, its own PlayerPrefs file and a captured log.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -47,6 +48,21 @@ public sealed class TestGame : IDisposable
 	public void Run(params string[] commands)
 	{
 		foreach (string c in commands) Program.Run(c);
+	}
+
+	// Holds the pointer on the enemy nearest the fence, as a player would, while the battle lasts and
+	// until done() holds.
+	public void Fight(int frames, Func<bool> done = null)
+	{
+		for (int i = 0; i < frames && Application.loadedLevelName == "Battle" && (done == null || !done()); i++)
+		{
+			EnemyBase target = Runtime.Objects.Where(o => o.activeInHierarchy && o.tag == "Enemy").Select(o => o.GetComponent<EnemyBase>())
+				.Where(e => e != null && e.m_HP > 0 && e.transform.position.x < 470).OrderBy(e => e.transform.position.x).FirstOrDefault();
+			if (target != null) Input.Hold(target.transform.position.x + 480, target.transform.position.y + 320);
+			else Input.Release();
+			Frames(1);
+		}
+		Input.Release();
 	}
 
 	public static int Pref(string key) { return PlayerPrefs.GetInt(key); }

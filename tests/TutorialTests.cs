@@ -6,19 +6,6 @@ public class TutorialTests
 {
 	static int Step { get { return GameRunningData.m_pIns.g_TeachStep; } }
 
-	// The player holds the pointer on the enemy nearest the fence until done() holds.
-	static void Fight(TestGame g, System.Func<bool> done)
-	{
-		for (int i = 0; i < 9000 && !done(); i++)
-		{
-			EnemyBase e = Runtime.Objects.Where(x => x.activeInHierarchy && x.tag == "Enemy").Select(x => x.GetComponent<EnemyBase>())
-				.Where(x => x != null && x.m_HP > 0 && x.transform.position.x < 470).OrderBy(x => x.transform.position.x).FirstOrDefault();
-			if (e != null) Input.Hold(e.transform.position.x + 480, e.transform.position.y + 320); else Input.Release();
-			g.Frames(1);
-		}
-		Input.Release();
-	}
-
 	[Fact]
 	public void BattleLessonsLeadFromTheTitleToTheStatusScreen()
 	{
@@ -31,11 +18,11 @@ public class TutorialTests
 		Assert.Equal(4, Step);
 		g.Run("click UIController Invoke_UseGem", "frames 150", "click BattleUIManager Invoke_GameSpeed", "frames 300", "click BattleUIManager Invoke_GameSpeed");
 		Assert.Equal(7, Step);
-		Fight(g, () => GameRunningData.m_pIns.m_CurrentStage == 500);
+		g.Fight(9000, () => GameRunningData.m_pIns.m_CurrentStage == 500);
 		g.Run("frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 10");
 		Assert.Equal(9, Step);
 		// The demo fight: the demo's spells, the closed step-9 dialog does not move it on again.
-		Fight(g, () => GameRunningData.m_pIns.m_CurrentStage == 2);
+		g.Fight(9000, () => GameRunningData.m_pIns.m_CurrentStage == 2);
 		Assert.Equal(10, Step);
 		Assert.Contains(":  Thunder hit", g.Log);
 		g.Run("frames 70", "tap 1 1", "frames 70");
