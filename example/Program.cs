@@ -30,7 +30,10 @@ public static class Program
 			case "hold": Input.Hold(Number(w[1]), Number(w[2])); break;
 			case "release": Input.Release(); break;
 			case "key": Input.Key(w[1]); break;
-			case "click": Object(w[1])?.SendMessage(w[2]); break;
+			case "click":
+				if (Array.IndexOf(SMSIAPManager.PaidOnly, w[2]) >= 0) Print("refused: " + w[2] + " only follows a paid purchase");
+				else Object(w[1])?.SendMessage(w[2]);
+				break;
 			case "type": Object(w[1])?.GetComponent<UITextField>().Commit(w.Length > 2 ? w[2] : ""); break;
 			case "show": Show(); break;
 			case "quit": return false;
@@ -48,7 +51,7 @@ public static class Program
 		return go;
 	}
 
-	static readonly string[] Keys = { "Level", "PlayerLevel", "CurrentEXP", "Coins", "Gems", "Water", "SuperBomb", "Tutorial", "EXP_Multiple", "CurrentEquip" };
+	static readonly string[] Keys = { "Level", "PlayerLevel", "CurrentEXP", "Coins", "Gems", "Water", "SuperBomb", "Tutorial", "CurrentEquip" };
 
 	// What the screen shows: the texts of the active labels, then the main saved and running values.
 	static void Show()
@@ -68,9 +71,11 @@ public static class Program
 		string prefs = "";
 		foreach (string key in Keys) prefs += key + "=" + PlayerPrefs.GetInt(key) + " ";
 		Print("prefs " + prefs);
+		GameObject ui = GameObject.Find("UIController");
+		if (ui != null && ui.GetComponent<GameUIController>().SMS_Stage != "") Print("purchase " + ui.GetComponent<GameUIController>().SMS_Stage);
 		GameRunningData d = GameRunningData.m_pIns;
 		if (d != null)
-			Print("game state=" + d.m_State + " stage=" + d.m_CurrentStage + " coins=" + d.m_GlobleCoins + " killed=" + d.m_Killed + " teachStep=" + d.g_TeachStep + " timeScale=" + Time.timeScale);
+			Print("game state=" + d.m_State + " stage=" + d.m_CurrentStage + " coins=" + d.m_GlobleCoins + " killed=" + d.m_Killed + " expMultiple=" + d.EXP_Multiple + " teachStep=" + d.g_TeachStep + " timeScale=" + Time.timeScale);
 	}
 
 	static void Print(string s) { Debug.Output.WriteLine(s); }

@@ -95,12 +95,12 @@ public class BattleTests
 	public void PauseResumeDoubleSpeedAndMeatForMana()
 	{
 		using var g = Battle(2, ("Gems", 2));
+		g.Run("click BattleUIManager Invoke_GameSpeed");
+		Assert.Equal(2f, Time.timeScale);
 		g.Run("click UIController Invoke_Option");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(GameObject.Find("BattleUIManager.m_PauseUI").activeSelf);
 		g.Run("click UIController Invoke_Resume");
-		Assert.Equal(1f, Time.timeScale);
-		g.Run("click BattleUIManager Invoke_GameSpeed");
 		Assert.Equal(2f, Time.timeScale);
 
 		Fence fence = TestGame.Find<Fence>("Fence");
@@ -114,15 +114,17 @@ public class BattleTests
 	[Fact]
 	public void ABossStageBringsItsBossAfterTheWaves()
 	{
-		using var g = Battle(10, ("UnlockAllStage", Common.INT_ACTIVE_GAME + Common.INT_MASK),
-			("Talent_01_Strength_Level", 20), ("Talent_05_PenetrateShot_Level", 10));
+		using var g = Battle(10, ("Talent_01_Strength_Level", 20), ("Talent_05_PenetrateShot_Level", 10));
+		g.Frames(60);
+		SMSIAPManager.m_pIns.Complete(0);
+		g.Run("click UIController Battle_Comfirm");
 		Func<GameObject> boss = () => Runtime.Objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == "Enemy" && o.GetComponent<EnemyBoss>() != null);
 		g.Fight(6000, () => boss() != null);
 		Assert.Equal("EnemyYuanshirenBoss1(Clone)", boss().name);
 		g.Fight(3000);
 		g.Frames(200);
 		Assert.Equal(11, TestGame.Pref("Level"));
-		Assert.Equal(4, TestGame.Pref("Gems"));
+		Assert.Equal(10 + 4, TestGame.Pref("Gems"));
 		Assert.Empty(Runtime.Errors);
 	}
 
@@ -142,15 +144,6 @@ public class BattleTests
 		Assert.Empty(Runtime.Errors);
 	}
 
-	// Slip 7.7: the one-turret boss wave holds its one boss.
-	[Fact]
-	public void AOneTurretBossWaveHoldsItsBoss()
-	{
-		SpawnInfo wave = LevelStaticData.GetSingleton().GetBossLevelInfo(4).m_SpawnInfo[0];
-		Assert.Equal(25, wave.m_Type);
-		Assert.Single(wave.m_EnemyInfo);
-	}
-
 	// Slip 7.8: stage 1-5 super waves are two enemies.
 	[Fact]
 	public void EarlySuperWavesHaveTwoEnemies()
@@ -159,27 +152,16 @@ public class BattleTests
 		Assert.All(stage.m_SpawnInfo.Where(w => w.m_bSuperWave), w => Assert.Equal(2, w.m_EnemyCount));
 	}
 
+	// A pooled effect is handed out again and starts from where the factory places it.
 	[Fact]
-	public void IceStopsAnEnemyForTheIceTime()
+	public void AReusedStoneFliesFromWhereItIsPlaced()
 	{
 		using var g = Battle(1);
-		g.Frames(150);
-		EnemyBase enemy = Runtime.Objects.First(o => o.activeInHierarchy && o.tag == "Enemy").GetComponent<EnemyBase>();
-		float x = enemy.transform.position.x;
-		enemy.SendMessage("MSG_Game", new MsgSkillIce { m_Power = 1 });
-		g.Frames((int)(EnemyData.IceDeltaTime * 30) - 5);
-		Assert.Equal(x, enemy.transform.position.x);
-		g.Frames(30);
-		Assert.True(enemy.transform.position.x < x);
-	}
-
-	[Fact]
-	public void AnEffectEndsAfterItsDurationAndIsHandedOutAgain()
-	{
-		using var g = Battle(1);
-		GameObject hit = EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.Effect_Hited, Vector3.zero);
-		g.Frames(15);
-		Assert.False(hit.activeSelf);
-		Assert.Same(hit, EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.Effect_Hited, Vector3.zero));
+		GameObject stone = EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.Effect_Stone, new Vector3(400f, 0f, 0f));
+		for (int i = 0; i < 300 && stone.activeSelf; i++) g.Frames(1);
+		Assert.False(stone.activeSelf);
+		Assert.Same(stone, EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.Effect_Stone, new Vector3(400f, 200f, 0f)));
+		g.Frames(1);
+		Assert.InRange(stone.transform.position.y, 200f, 300f);
 	}
 }

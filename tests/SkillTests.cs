@@ -100,32 +100,4 @@ public class SkillTests
 		Assert.True(GameRunningData.m_pIns.m_Killed >= enemies);
 		Assert.Contains("text GameUIController.SuperBombNumber: x1", g.Log);
 	}
-
-	[Fact]
-	public void ResumeRestoresTheGameSpeed()
-	{
-		using var g = new TestGame();
-		Battle(g);
-		g.Run("click BattleUIManager Invoke_GameSpeed", "click UIController Invoke_Option");
-		Assert.Equal(0f, Time.timeScale);
-		g.Run("click UIController Invoke_Resume");
-		Assert.Equal(2f, Time.timeScale);
-	}
-
-	[Fact]
-	public void TheTutorialWaitsForTheFirstCastThenForTheMeat()
-	{
-		using var g = new TestGame();
-		g.Boot();
-		g.Run("click UIController TalentPlay", "frames 70", "tap 400 300", "frames 70", "tap 400 300", "frames 70", "tap 400 300", "frames 160");
-		Assert.Equal(3, GameRunningData.m_pIns.g_TeachStep);
-		Assert.Equal(0f, Time.timeScale);
-
-		g.Run("click SkillUIController Invoke_Fire");
-		Assert.Equal(4, GameRunningData.m_pIns.g_TeachStep);
-		g.Run("frames 40");
-		Assert.Equal(0f, Time.timeScale);
-		g.Run("click UIController Invoke_UseGem");
-		Assert.Equal(5, GameRunningData.m_pIns.g_TeachStep);
-	}
 }

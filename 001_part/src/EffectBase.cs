@@ -3,8 +3,9 @@ using EasyMotion2D;
 
 /// <summary>
 /// Base of the pooled effects. EffectFactory hands one out active and sends it Start again, so
-/// every Start restarts the effect; Remove ends it and leaves it inactive, which is what the pool
-/// counts as free. With m_AnimationDuration set, the effect removes itself after that time.
+/// every Start restarts the effect, on its next frame, once the factory has placed it; Remove ends
+/// it and leaves it inactive, which is what the pool counts as free. With m_AnimationDuration set,
+/// the effect removes itself after that time.
 /// </summary>
 public class EffectBase : MonoBehaviour
 {
@@ -16,6 +17,7 @@ public class EffectBase : MonoBehaviour
 	public float m_AnimationDuration;
 
 	private float m_CurrentTime;
+	private bool m_bStarting;
 
 	void Awake()
 	{
@@ -26,11 +28,16 @@ public class EffectBase : MonoBehaviour
 	void Start()
 	{
 		m_CurrentTime = 0;
-		StartEffect();
+		m_bStarting = true;
 	}
 
 	void Update()
 	{
+		if (m_bStarting)
+		{
+			m_bStarting = false;
+			StartEffect();
+		}
 		m_CurrentTime += Time.deltaTime;
 		if (m_AnimationDuration > 0 && m_CurrentTime >= m_AnimationDuration)
 		{

@@ -13,6 +13,9 @@ public class SMSIAPManager : MonoBehaviour
 
 	public PAY_CHANNEL payChannel = PAY_CHANNEL.CHINA_MOBILE;
 
+	// What only a paid answer (or the game's own debug build) leads to: the start's button presses never reach these.
+	public static readonly string[] PaidOnly = { "UnlockStageComplete", "BuySuperBombComplete", "GetGiftPack_1mao", "Real_Relive", "GetGem", "InitGem" };
+
 	void Awake()
 	{
 		m_pIns = this;

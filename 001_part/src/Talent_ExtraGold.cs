@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// 金币丰收: extra gold in % (GameRunningData.extraGold).
+// 金币丰收: extra coins for each monster killed (GameRunningData.extraGold).
 public class Talent_ExtraGold : TalentBase
 {
 	public const int MAXLEVEL = 10;
@@ -17,7 +17,7 @@ public class Talent_ExtraGold : TalentBase
 		// Costs step by 200: 400, 600 … 2200.
 		m_Cost = Steps(MAXLEVEL, 400, 200);
 		
-		// 5 % a level: 0 … 50 %.
-		m_value = Steps(MAXLEVEL + 1, 0, 5);
+		// One more coin a kill for each level: 0 … 10.
+		m_value = Steps(MAXLEVEL + 1, 0, 1);
 	}
 }

@@ -17,18 +17,4 @@ public class Weapon_00 : WeaponBase
 		m_CoinsRequires = 0;
 		m_GemsRequires = 0;
 	}
-	
-	public override void Init()
-	{
-	}
-	
-	public override string Description()
-	{
-		return m_description;
-	}
-	
-	public override int Value( int Level )
-	{
-		return 0;
-	}	
 }

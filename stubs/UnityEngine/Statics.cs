@@ -109,8 +109,8 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		// One fixed device: the save is kept between runs of the start on this machine.
-		public static string deviceUniqueIdentifier { get { return "standin-device"; } }
+		// This machine and user: the save is kept between runs here, and one copied from elsewhere is not.
+		public static string deviceUniqueIdentifier { get { return Environment.MachineName + "-" + Environment.UserName; } }
 	}
 
 	public static class Random
