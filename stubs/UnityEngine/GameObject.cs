@@ -116,7 +116,6 @@ namespace UnityEngine
 		Vector3 m_Local;
 
 		public Quaternion rotation = Quaternion.identity;
-		public Vector3 localScale = new Vector3(1f, 1f, 1f);
 
 		public Transform parent
 		{
@@ -146,11 +145,5 @@ namespace UnityEngine
 		public int childCount { get { return m_Children.Count; } }
 
 		public Transform GetChild(int index) { return m_Children[index]; }
-
-		public Transform Find(string name)
-		{
-			foreach (Transform t in m_Children) if (t.gameObject.name == name) return t;
-			return null;
-		}
 	}
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
 				if (p.Length != 3) continue;
 				string key = Unescape(p[1]), v = Unescape(p[2]);
 				if (p[0] == "i") s_Values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-				else if (p[0] == "f") s_Values[key] = float.Parse(v, CultureInfo.InvariantCulture);
 				else s_Values[key] = v;
 			}
 		}
@@ -59,15 +58,13 @@ namespace UnityEngine
 			StringBuilder b = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in s_Values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string type = kv.Value is int ? "i" : "s";
+				string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				b.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
 			}
 			File.WriteAllText(s_Path, b.ToString(), Encoding.UTF8);
 			s_Dirty = false;
 		}
-
-		public static void Save() { Flush(); }
 
 		static void Set(string key, object value) { Load(); s_Values[key] = value; s_Dirty = true; }
 
@@ -75,12 +72,9 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v = Get(key); return v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v = Get(key); return v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v = Get(key); return v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static bool HasKey(string key) { return Get(key) != null; }
 		public static void DeleteKey(string key) { Load(); if (s_Values.Remove(key)) s_Dirty = true; }

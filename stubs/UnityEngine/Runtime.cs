@@ -225,9 +225,9 @@ namespace UnityEngine
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
-			List<Component> made = new List<Component>();
+			List<KeyValuePair<Component, Component>> made = new List<KeyValuePair<Component, Component>>();
 			GameObject clone = CloneTree(src, map, made);
-			foreach (Component c in made) CopyFields((Component)GetKey(map, c), c, map);
+			foreach (KeyValuePair<Component, Component> c in made) CopyFields(c.Key, c.Value, map);
 			clone.name = src.name + "(Clone)";
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
@@ -236,13 +236,7 @@ namespace UnityEngine
 			return (Object)map[original];
 		}
 
-		static object GetKey(Dictionary<object, object> map, object value)
-		{
-			foreach (KeyValuePair<object, object> kv in map) if (ReferenceEquals(kv.Value, value)) return kv.Key;
-			return null;
-		}
-
-		static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<Component> made)
+		static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> made)
 		{
 			GameObject go = new GameObject(src.name);
 			go.tag = src.tag;
@@ -251,7 +245,6 @@ namespace UnityEngine
 			map[src.transform] = go.transform;
 			go.transform.localPosition = src.transform.localPosition;
 			go.transform.rotation = src.transform.rotation;
-			go.transform.localScale = src.transform.localScale;
 			foreach (Component c in src.m_Components)
 			{
 				if (c is Transform || c.m_Destroyed) continue;
@@ -259,7 +252,7 @@ namespace UnityEngine
 				copy.m_GameObject = go;
 				go.m_Components.Add(copy);
 				map[c] = copy;
-				made.Add(copy);
+				made.Add(new KeyValuePair<Component, Component>(c, copy));
 			}
 			foreach (Transform child in src.transform.m_Children)
 				CloneTree(child.gameObject, map, made).transform.parent = go.transform;

@@ -11,16 +11,14 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float timeScale = 1f;
-		public static int frameCount { get; private set; }
 
 		internal static void Advance(float frame)
 		{
 			deltaTime = frame * timeScale;
 			time += deltaTime;
-			frameCount++;
 		}
 
-		internal static void Reset() { time = 0f; deltaTime = 0f; timeScale = 1f; frameCount = 0; }
+		internal static void Reset() { time = 0f; deltaTime = 0f; timeScale = 1f; }
 	}
 
 	public enum KeyCode { None, Escape, Space, Return }
@@ -67,14 +65,11 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get { return s_Mouse; } }
 		public static bool GetButtonDown(string buttonName) { return buttonName == "Fire1" && s_Down; }
-		public static bool GetButton(string buttonName) { return buttonName == "Fire1" && s_Held; }
 		public static bool GetMouseButton(int button) { return button == 0 && s_Held; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && s_Up; }
 		public static bool GetKeyDown(string name) { return s_Keys.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString()); }
 		public static bool GetKey(string name) { return GetKeyDown(name); }
-		public static int touchCount { get { return s_Held ? 1 : 0; } }
 		public static Touch[] touches { get { return s_Held ? new Touch[] { new Touch { position = s_Mouse } } : new Touch[0]; } }
 	}
 
@@ -132,7 +127,6 @@ namespace UnityEngine
 	{
 		public static TextWriter Output = Console.Out;
 		public static void Log(object message) { Output.WriteLine(message); }
-		public static void LogWarning(object message) { Output.WriteLine("Warning: " + message); }
 		public static void LogError(object message)
 		{
 			Output.WriteLine("Error: " + message);
