@@ -92,7 +92,7 @@ public static class BattleScene
 		for (int i = 0; i < ui.Purduct.Length; i++)
 		{
 			ShopUnit tile = Scene.Add<ShopUnit>("Purduct" + i);
-			Scene.Fill(tile);
+			Scene.FillUnder(tile);
 			ui.Purduct[i] = tile.gameObject;
 		}
 		SkillScene.Add(ui, tutorial);
@@ -105,8 +105,11 @@ public static class BattleScene
 		MainMenuScene.FillTutorial(tutorial);
 		Scene.Fill(enemies);
 		Scene.Fill(fence, ("LiBa", 3));
-		foreach (GameObject hidden in new[] { ui.m_PauseUI, ui.m_GameOverPanel, ui.m_GameActivePanel, ui.ComfirmGroup, ui.BattleShopGroup })
-			hidden.SetActive(false);
+		Scene.Under(ui.BattleShopGroup, ui.Purduct);
+		Scene.Under(battleUI.SuperBombGourp, ui.SuperBombNumber);
+		Scene.Under(ui.m_GameOverPanel, ui.m_HaveShengShuiObj, ui.m_NoShengShuiObj, ui.m_ShengShuiNumSprite);
+		HideDialogs(ui);
+		Scene.Hide(battleUI.m_TeachGroup);
 		FirstScene.Camera(null);
 	}
 
@@ -118,8 +121,17 @@ public static class BattleScene
 		ui.TutorialManager = MainMenuScene.Tutorial(ui.gameObject).gameObject;
 		result.GameUIManager = ui.gameObject;
 		Scene.Fill(ui, ("Purduct", 0));
+		HideDialogs(ui);
 		Scene.Fill(result);
 		FirstScene.Camera(null);
+	}
+
+	// GameUIController's dialogs start hidden in every scene that holds it: pause, game over, stage unlock, the
+	// confirm and its buttons, the battle shop, the 1-mao pack's success.
+	public static void HideDialogs(GameUIController ui)
+	{
+		Scene.Hide(ui.m_PauseUI, ui.m_GameOverPanel, ui.m_GameActivePanel, ui.ComfirmGroup, ui.BattleShopGroup,
+			ui.ComfirmButton_Yes, ui.ComfirmButton_No, ui.ComfirmButton_Comfirm, ui.m_Get1MaoPackSuccessPanel);
 	}
 
 	static void Sprite(GameObject go)

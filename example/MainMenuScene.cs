@@ -28,7 +28,7 @@ public static class MainMenuScene
 		for (int i = 0; i < status.BuildUnit.Length; i++)
 		{
 			BuildUnit unit = Scene.Add<BuildUnit>("BuildUnit" + i);
-			Scene.Fill(unit);
+			Scene.FillUnder(unit);
 			status.BuildUnit[i] = unit.gameObject;
 		}
 
@@ -40,10 +40,24 @@ public static class MainMenuScene
 		ui.m_pUIPanelManager = menu.m_pUIPanelManager;
 
 		Scene.Fill(ui, ("Purduct", 5));
+		BattleScene.HideDialogs(ui);
 		Scene.Fill(logic);
 		Scene.Fill(menu);
 		Scene.Fill(status, ("Icon_ShadowGroup", 7));
 		Scene.Fill(upgrade);
+		// The title's options and credits, the status screen with its building pop-up, the EXP multiplier's alerts.
+		Scene.Under(menu.m_OptionGroup, menu.m_MusicOff, menu.m_MusicOn, menu.m_SoundOff, menu.m_SoundOn,
+			menu.m_MusicOff_Cover, menu.m_MusicOn_Cover, menu.m_SoundOff_Cover, menu.m_SoundOn_Cover);
+		Scene.Under(menu.m_CreditsRoot, menu.m_CreditsBG, menu.m_CreditsBack);
+		Scene.Under(status.Confirm, status.NextLevelObj, status.BuildLevel, status.Des_01_Number, status.m_BuildProgress,
+			status.CurrentBuild, status.Des_01, status.Des_02, status.Des_03, status.BuildTittle, status.BuildUnit);
+		Scene.Under(status.StatusGroup, status.BackGroundCover, status.Confirm, status.txtField, status.PlayerLevelNumber, status.StageNumber,
+			status.CoinsNumber, status.GemsNumber, status.CurrentEXP, status.m_EXP, status.Icon_WeaponGroup, status.Icon_ShadowGroup,
+			upgrade.m_NextUpgradeEXPSprite);
+		Scene.Under(upgrade.m_UpgradeEXPConfirmAlert, upgrade.m_UpgradeEXPDescSprite, upgrade.m_UpgradeEXPSureSprite,
+			upgrade.m_UpgradeEXPConfirmNoBtn, upgrade.m_UpgradeEXPConfirmYesBtn);
+		Scene.Under(upgrade.m_UpgradeSuccessAlert, upgrade.m_UpgradeSuccessSprite);
+		Scene.Hide(menu.m_ComfirmGroup, menu.m_OptionGroup, menu.m_CreditsRoot, status.StatusGroup);
 		FirstScene.Camera(null);
 	}
 
@@ -69,14 +83,15 @@ public static class MainMenuScene
 	}
 
 	// The tutorial's dialogs are blank placeholders, one per step, children of its group: hiding the
-	// group hides them (TutorialManager reads a closed dialog as inactive). The demo fight casts a
-	// spell every 3 s.
+	// group hides them (TutorialManager reads a closed dialog as inactive); the group starts hidden until
+	// a lesson shows it. The demo fight casts a spell every 3 s.
 	public static void FillTutorial(TutorialManager tutorial)
 	{
 		tutorial.SpellSKillTimeRate = 3f;
 		Scene.Fill(tutorial, ("DialogArray", 21), ("m_IsShowUpBG", 21), ("TalentTutorialDialogArray", 11), ("m_IsShowUpBG_Talent", 11));
 		foreach (GameObject[] dialogs in new[] { tutorial.DialogArray, tutorial.TalentTutorialDialogArray })
 			foreach (GameObject dialog in dialogs) dialog.transform.parent = tutorial.TutorialGroup.transform;
+		Scene.Hide(tutorial.TutorialGroup);
 	}
 
 	public static void BuildLoading()

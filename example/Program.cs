@@ -31,7 +31,8 @@ public static class Program
 			case "release": Input.Release(); break;
 			case "key": Input.Key(w[1]); break;
 			case "click":
-				if (Array.IndexOf(SMSIAPManager.PaidOnly, w[2]) >= 0) Print("refused: " + w[2] + " only follows a paid purchase");
+				string refusal = Buttons.Refusal(w[1], w[2]);
+				if (refusal != null) Print("refused: " + w[1] + " " + w[2] + " " + refusal);
 				else Object(w[1])?.SendMessage(w[2]);
 				break;
 			case "type": Object(w[1])?.GetComponent<UITextField>().Commit(w.Length > 2 ? w[2] : ""); break;
@@ -53,14 +54,16 @@ public static class Program
 
 	static readonly string[] Keys = { "Level", "PlayerLevel", "CurrentEXP", "Coins", "Gems", "Water", "SuperBomb", "Tutorial", "CurrentEquip" };
 
-	// What the screen shows: the texts of the active labels, then the main saved and running values.
+	// What the screen shows: the texts of the active labels and text fields, then the main saved and running values.
 	static void Show()
 	{
 		Print("scene " + Application.loadedLevelName);
 		foreach (GameObject go in Runtime.Objects)
 		{
 			SpriteText label = go.GetComponent<SpriteText>();
-			if (label != null && go.activeInHierarchy && label.Text != "") Print("  " + go.name + ": " + label.Text);
+			UITextField field = go.GetComponent<UITextField>();
+			string text = label != null ? label.Text : field != null ? field.Text : "";
+			if (go.activeInHierarchy && text != "") Print("  " + go.name + ": " + text);
 		}
 		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Enemy"))
 		{

@@ -60,6 +60,30 @@ public static class Scene
 		}
 	}
 
+	// Makes the parts (objects, components, or arrays of them) children of the group, so that hiding the group
+	// hides them, as a panel's labels and buttons are in the editor's scenes.
+	public static void Under(GameObject group, params object[] parts)
+	{
+		foreach (object part in parts)
+			foreach (object o in part as Array ?? new[] { part })
+				(o as GameObject ?? ((Component)o).gameObject).transform.parent = group.transform;
+	}
+
+	// Fills the script as Fill does, with its placeholders as children of its own object: a unit that shows and
+	// hides whole.
+	public static void FillUnder(Component c)
+	{
+		Fill(c);
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			if (f.GetValue(c) is GameObject || f.GetValue(c) is Component) Under(c.gameObject, f.GetValue(c));
+	}
+
+	// The groups the game shows on demand (a confirm, a pop-up, a dialog, a panel) start hidden.
+	public static void Hide(params GameObject[] groups)
+	{
+		foreach (GameObject group in groups) group.SetActive(false);
+	}
+
 	static object Placeholder(Type t, string name)
 	{
 		GameObject go = Obj(name);

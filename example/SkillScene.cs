@@ -1,7 +1,7 @@
 // The skill objects of the "Battle" scene: the SkillManager object, the skill-UI controller (named and
 // tagged "SkillUIController"; its Invoke_Fire / Invoke_Ice / Invoke_Thunder / Invoke_SuperBomb are what
 // the skill buttons call) and one button per element ("SkillFire", "SkillIce", "SkillThunder") with
-// SkillUI, its cooldown ring child and one icon per tier.
+// SkillUI and its cooldown ring child.
 using UnityEngine;
 
 public static class SkillScene
@@ -14,7 +14,6 @@ public static class SkillScene
 
 		SkillUIController controller = Scene.Add<SkillUIController>("SkillUIController", "SkillUIController");
 		controller.SkillButtons = new GameObject[3];
-		controller.TierIcons = new GameObject[9];
 		for (int e = 0; e < 3; e++)
 		{
 			string name = "Skill" + SkillManager.ElementName[e];
@@ -23,7 +22,6 @@ public static class SkillScene
 			button.Circle.AddComponent<SkillCircle>();
 			Scene.Fill(button);
 			controller.SkillButtons[e] = button.gameObject;
-			for (int t = 0; t < 3; t++) controller.TierIcons[e * 3 + t] = Child(name + "Tier" + (t + 1), button);
 		}
 	}
 

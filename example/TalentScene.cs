@@ -60,8 +60,19 @@ public static class TalentScene
 			("Tab_01_Discript_KR", 9), ("Tab_02_Discript_KR", 23), ("Tab_03_Discript_KR", 10));
 		Scene.Fill(shop, ("RadioBtn_Tab", 2), ("Tabs", 3), ("Tab_01", 0), ("ComfirmDiscriptGroup", 17));
 		Scene.Fill(gift);
-		talent.DailyGroup.SetActive(false);
-		gift.m_GiftPackPanelObj.SetActive(false);
+		// The talent screen's and the shop's labels, the gift pack panel's parts.
+		Scene.Under(talent.TalentUI, talent.LevelNumber, talent.CoinsNumber, talent.GemsNumber, talent.Tittle, talent.Discrition,
+			talent.CostCoinsNumber, talent.Precondition, talent.CurrentAndNext, talent.WeaponBuyGroup);
+		Scene.Under(talent.CurrentAndNext, talent.CurrentValue, talent.NextValue);
+		Scene.Under(talent.WeaponBuyGroup, talent.WeaponGemsNumber, talent.WeaponCoinssNumber);
+		Scene.Under(shop.ShopUI, shop.ConisNumber, shop.GemsNumber, shop.PriceGem, shop.ConfirmUI);
+		Scene.Under(shop.ConfirmUI, shop.ConfirmDescription, shop.ConfirmNumber_Coins, shop.ConfirmNumber_Meat);
+		Scene.Under(gift.m_GiftPackPanelObj, gift.m_WeaponIcon, gift.m_ShengShuiIcon, gift.m_CoinsNumSprite, gift.m_MeatsNumSprite,
+			gift.m_WaterNumSprite, gift.m_WeaponNameSprite, gift.m_GiftNameSprite, gift.m_GiftObject, gift.m_GiftObject_1mao, gift.m_GiftObject_1Yuan);
+		Scene.Under(gift.m_GiftPackButtonDisableObj, gift.m_NeedLVSprite);
+		Scene.Hide(talent.DailyGroup, gift.m_GiftPackPanelObj, shop.ConfirmUI, shop.ComfirmGroup, shop.ComfirmButton_Yes,
+			shop.ComfirmButton_No, shop.ComfirmButton_Comfirm);
+		BattleScene.HideDialogs(ui);
 	}
 
 	// A slot (ShopUnit) with its display parts as children: halo, "E" (equipped), the bought level and the

@@ -6,7 +6,7 @@ using Xunit;
 public class BattleTests
 {
 	// A saved game past the tutorial, from the Talent scene's Play button into stage `level`.
-	static TestGame Battle(int level, params (string key, int value)[] prefs)
+	public static TestGame Battle(int level, params (string key, int value)[] prefs)
 	{
 		TestGame g = new TestGame();
 		g.Boot();
@@ -14,7 +14,8 @@ public class BattleTests
 		TestGame.Set("Tutorial", 0);
 		TestGame.Set("Level", level);
 		foreach (var p in prefs) TestGame.Set(p.key, p.value);
-		g.Run("click UIController Status2Talent", "frames 10", "click UIController TalentPlay", "frames 10");
+		g.ToTalent();
+		g.Run("click UIController TalentPlay", "frames 10");
 		return g;
 	}
 
@@ -81,6 +82,10 @@ public class BattleTests
 		Assert.Equal(0, TestGame.Pref("Water"));
 		Assert.Equal(fence.m_BaseHP, fence.m_HP);
 		Assert.Equal(1f, Time.timeScale);
+		int from = g.Log.Length;
+		g.Run("show", "click UIController _invoke_Relive_Cancel");
+		Assert.DoesNotContain("m_ShengShuiNumSprite", g.Log.Substring(from));
+		Assert.Equal("Battle", Application.loadedLevelName);
 
 		UntilGameOver(g);
 		g.Run("click UIController _invoke_Relive_Sure", "frames 5");
@@ -124,6 +129,7 @@ public class BattleTests
 		g.Fight(3000);
 		g.Frames(200);
 		Assert.Equal(11, TestGame.Pref("Level"));
+		Assert.Contains("text ResultManager.StageEXP: " + GameRunningData.m_pIns.m_Killed / 4 * 2 + "x2", g.Log);
 		Assert.Equal(10 + 4, TestGame.Pref("Gems"));
 		Assert.Empty(Runtime.Errors);
 	}
@@ -134,7 +140,7 @@ public class BattleTests
 		using var g = Battle(3);
 		g.Run("frames 90", "tap 480 320", "frames 5");
 		Assert.True(GameObject.Find("GameUIController.m_GameActivePanel").activeSelf);
-		g.Frames(300);
+		g.Run("click EnemyManager NextLevel", "frames 300");
 		Assert.Equal(0, GameRunningData.m_pIns.TotalCreated);
 
 		g.Run("click UIController _invoke_ActiveGame_Sure", "click UIController Battle_Comfirm", "frames 5");
@@ -142,6 +148,43 @@ public class BattleTests
 		Assert.Equal(3, TestGame.Pref("Level"));
 		Assert.NotEqual(Common.INT_ACTIVE_GAME, TestGame.Pref("UnlockAllStage") - Common.INT_MASK);
 		Assert.Empty(Runtime.Errors);
+	}
+
+	// Stage 1 hides the super bomb with its shop; the game-over panel's buttons wait for the game over.
+	[Fact]
+	public void HiddenBattleButtonsAreRefused()
+	{
+		using var g = Battle(1, ("SuperBomb", 2), ("Water", 1));
+		g.Run("click SkillUIController Invoke_SuperBomb", "click UIController OpenBattleShop", "click UIController _invoke_Relive_Sure", "frames 1");
+		Assert.Equal(2, TestGame.Pref("SuperBomb"));
+		Assert.Equal(1, TestGame.Pref("Water"));
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	// Reopened, the battle shop bills the pack it highlights, the first.
+	[Fact]
+	public void TheBattleShopReopensOnItsFirstPack()
+	{
+		using var g = Battle(2);
+		g.Run("click UIController OpenBattleShop", "click UIController Tab_01_SuperBomb03", "click UIController CloseBattleShop",
+			"click UIController OpenBattleShop", "click UIController BuyInBattleShop");
+		Assert.Contains("BuyItemTrigger 7:", g.Log);
+		Assert.DoesNotContain("BuyItemTrigger 9:", g.Log);
+	}
+
+	// A lost stage 1 is no boss stage: its EXP is not doubled.
+	[Fact]
+	public void ALostFirstStageEarnsPlainEXP()
+	{
+		using var g = Battle(1);
+		g.Fight(3000, () => GameRunningData.m_pIns.m_Killed >= 4);
+		UntilGameOver(g);
+		g.Run("click UIController _invoke_Relive_Cancel");
+		for (int i = 0; i < 900 && Application.loadedLevelName != "Talent"; i++) g.Frames(1);
+		int exp = GameRunningData.m_pIns.m_Killed / 4;
+		Assert.Contains("text ResultManager.StageEXP: " + exp + "x2", g.Log);
+		Assert.Equal(exp * 2, TestGame.Pref("CurrentEXP"));
+		Assert.Equal(1, TestGame.Pref("Level"));
 	}
 
 	// Slip 7.8: stage 1-5 super waves are two enemies.

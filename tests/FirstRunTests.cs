@@ -20,11 +20,14 @@ public class FirstRunTests
 		g.Run("tap 400 300", "frames 5");
 		Assert.True(GameObject.Find("MainPanel").activeInHierarchy);
 
+		Assert.Null(GameObject.Find("MenuManager.m_ComfirmGroup"));
 		g.Run("key escape", "frames 1");
-		Assert.True(GameObject.Find("MenuManager.m_ComfirmGroup").activeInHierarchy);
+		Assert.NotNull(GameObject.Find("MenuManager.m_ComfirmGroup"));
 		g.Run("click MenuManager Invoke_No");
 		Assert.Null(GameObject.Find("MenuManager.m_ComfirmGroup"));
 		g.Run("click MenuManager Invoke_Yes");
+		Assert.False(Runtime.QuitRequested);
+		g.Run("key escape", "frames 1", "click MenuManager Invoke_Yes");
 		Assert.True(Runtime.QuitRequested);
 		Assert.Empty(Runtime.Errors);
 	}

@@ -4,16 +4,12 @@ using Xunit;
 
 public class SkillTests
 {
-	// A stage-2 battle entered from the title, with the given prefs (fire tier 1 is the first run's).
-	static void Battle(TestGame g, params (string key, int value)[] prefs) { Battle(g, 160, prefs); }
-
-	static void Battle(TestGame g, int frames, params (string key, int value)[] prefs)
+	// A stage-2 battle, with the given prefs (fire tier 1 is the first run's), 5 s in.
+	static TestGame Battle(params (string key, int value)[] prefs)
 	{
-		g.Boot();
-		TestGame.Set("Tutorial", 0);
-		TestGame.Set("Level", 2);
-		foreach (var p in prefs) TestGame.Set(p.key, p.value);
-		g.Run("click UIController TalentPlay", "frames " + frames);
+		TestGame g = BattleTests.Battle(2, prefs);
+		g.Frames(150);
+		return g;
 	}
 
 	static EnemyBase[] Enemies()
@@ -26,8 +22,7 @@ public class SkillTests
 	[Fact]
 	public void FireCastsAfterTheCooldownPaysManaAndHitsTheFrontEnemies()
 	{
-		using var g = new TestGame();
-		Battle(g, 10);
+		using var g = BattleTests.Battle(2);
 		g.Run("click SkillUIController Invoke_Fire");
 		Assert.Equal(0, TestGame.Pref("FireUsed"));
 
@@ -43,8 +38,7 @@ public class SkillTests
 	[Fact]
 	public void TooLittleManaDoesNotCastAndShowsLowMana()
 	{
-		using var g = new TestGame();
-		Battle(g);
+		using var g = Battle();
 		Fence fence = TestGame.Find<Fence>("Fence");
 		MsgReduceMana reduce = new MsgReduceMana();
 		reduce.m_Mana = fence.m_MP - 10;
@@ -60,8 +54,7 @@ public class SkillTests
 	[Fact]
 	public void IceFreezesTheEnemiesItHitsForIceDeltaTime()
 	{
-		using var g = new TestGame();
-		Battle(g, ("CurrentMagicEquip_Ice", 0));
+		using var g = Battle(("CurrentMagicEquip_Ice", 0));
 		g.Run("click SkillUIController Invoke_Ice");
 		for (int i = 0; i < 300 && Damaged() == 0; i++) g.Frames(1);
 		EnemyBase frozen = Enemies().First(e => e.m_HP < e.m_BaseHP);
@@ -76,8 +69,7 @@ public class SkillTests
 	[Fact]
 	public void ThunderHitsAndAnElementNotLearntShowsLocked()
 	{
-		using var g = new TestGame();
-		Battle(g, ("CurrentMagicEquip_Thunder", 0));
+		using var g = Battle(("CurrentMagicEquip_Thunder", 0));
 		Assert.True(TestGame.Find<SkillUI>("SkillIce").Lock.activeSelf);
 		Assert.False(TestGame.Find<SkillUI>("SkillThunder").Lock.activeSelf);
 
@@ -91,8 +83,7 @@ public class SkillTests
 	[Fact]
 	public void SuperBombHitsEveryEnemyAndTheCountFalls()
 	{
-		using var g = new TestGame();
-		Battle(g, ("SuperBomb", 2));
+		using var g = Battle(("SuperBomb", 2));
 		int enemies = Enemies().Length;
 		Assert.True(enemies > 1);
 		g.Run("click SkillUIController Invoke_SuperBomb", "frames 40");

@@ -9,7 +9,7 @@ public class SoundTests
 		using var g = new TestGame();
 		g.Boot();
 		MenuManager menu = TestGame.Find<MenuManager>("MenuManager");
-		g.Run("click MenuManager Invoke_Option", "click MenuManager Invoke_MusicOff");
+		g.Run("tap 400 300", "frames 5", "click MenuManager Invoke_Option", "click MenuManager Invoke_MusicOff");
 		Assert.Contains("sound Button_Menu", g.Log);
 		int muted = g.Log.Length;
 		g.Run("click MenuManager Invoke_SoundOff");

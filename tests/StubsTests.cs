@@ -9,6 +9,8 @@ public class StubsTests
 	{
 		using var g = new TestGame();
 		g.Boot();
+		TestGame.Set("Tutorial", 0);
+		g.ToStatus();
 		g.Run("click UpgradeEXPUIController _invoke_UpgradeEXPMultiple");
 		Assert.Contains("text UpgradeEXPUIController.m_UpgradeSuccessSprite: 升级失败，再试试?", g.Log);
 		Assert.Equal(2, GameRunningData.m_pIns.EXP_Multiple);

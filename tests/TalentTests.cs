@@ -11,12 +11,20 @@ public class TalentTests
 		TestGame.Set("Tutorial", 0);
 		TestGame.Set(key, value);
 		g.Restart();
-		g.Run("tap 400 300", "frames 5", "click MenuManager Invoke_Start", "frames 5", "click UIController Status2Talent", "frames 10");
+		g.ToTalent();
 		Assert.Equal("Talent", Application.loadedLevelName);
 		return g;
 	}
 
 	static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	// What `show` prints now.
+	static string Show(TestGame g)
+	{
+		int from = g.Log.Length;
+		g.Run("show");
+		return g.Log.Substring(from);
+	}
 
 	[Fact]
 	public void LearnStrengthWithCoinsIsKeptAndRaisesDamage()
@@ -87,7 +95,31 @@ public class TalentTests
 		g.Run("click TalentManager Table_01_Strength", "click TalentManager UpgradeButton",
 			"click UIController Talent2Status", "frames 10", "click StatusManager Invoke_Build_00", "frames 1");
 		Assert.Contains("text StatusManager.CoinsNumber: " + TestGame.Pref("Coins"), g.Log);
-		Assert.Contains("text StatusManager.CurrentBuild: 200/50000", g.Log);
+		Assert.Contains("StatusManager.CurrentBuild: 200/50000", Show(g));
+		g.Run("click StatusManager Invoke_CoverOut", "type StatusManager.txtField Robin");
+		string shown = Show(g);
+		Assert.DoesNotContain("CurrentBuild", shown);
+		Assert.DoesNotContain("BuildUnit", shown);
+		Assert.Contains("StatusManager.txtField: Robin", shown);
+	}
+
+	// Buttons the screen does not show can't be pressed, and buttons no screen holds at all are refused:
+	// the save stays as it was.
+	[Fact]
+	public void HiddenAndMissingButtonsChangeNothing()
+	{
+		using var g = ToTalent(null, "Coins", 5000);
+		string[] keys = { "Coins", "Gems", "PlayerLevel", "CurrentEquip", "Talent_03_PowerShot_Level", "Weapon_12_Level" };
+		int[] before = System.Array.ConvertAll(keys, TestGame.Pref);
+		g.Run("click TalentManager Table_01_PowerShot", "click TalentManager UpgradeButton", "click TalentManager Invoke_TutorialGift01",
+			"click TalentManager Invoke_DayliyDone", "click TalentManager LevelAdd", "click TalentManager ShowTab_02",
+			"click TalentManager Invoke_Weapon_12", "click TalentManager Invoke_BuyWeapon", "click TalentManager Invoke_Weapon_100",
+			"click TalentManager Invoke_Equip", "frames 1");
+		Assert.Equal(before, System.Array.ConvertAll(keys, TestGame.Pref));
+		Assert.Contains("refused: TalentManager UpgradeButton is on a button the screen does not show", g.Log);
+		Assert.Contains("refused: TalentManager LevelAdd is on no button", g.Log);
+		g.Run("click TalentManager Invoke_Weapon_02", "click TalentManager Invoke_BuyWeapon");
+		Assert.Equal(1, TestGame.Pref("Weapon_02_Level"));
 	}
 
 	[Fact]

@@ -44,6 +44,16 @@ public sealed class TestGame : IDisposable
 
 	public void Frames(int n) { Runtime.Frames(n); }
 
+	// From the title to the status screen, as a player past the tutorial goes: a tap, then Start.
+	public void ToStatus() { Run("tap 400 300", "frames 5", "click MenuManager Invoke_Start", "frames 5"); }
+
+	// On from the status screen to the talent screen.
+	public void ToTalent()
+	{
+		ToStatus();
+		Run("click UIController Status2Talent", "frames 10");
+	}
+
 	// Runs the start's typed commands, e.g. "click UIController Status2Talent".
 	public void Run(params string[] commands)
 	{

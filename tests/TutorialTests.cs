@@ -38,7 +38,9 @@ public class TutorialTests
 		using var g = new TestGame();
 		g.Boot();
 		GameRunningData.m_pIns.g_TeachStep = 11;
-		g.Run("click UIController Tutorial_Turn2Status", "frames 70", "tap 1 1", "frames 70", "type StatusManager.txtField Robin",
+		// What the tutorial's battle end sends.
+		GameObject.Find("UIController").SendMessage("Tutorial_Turn2Status");
+		g.Run("frames 70", "tap 1 1", "frames 70", "type StatusManager.txtField Robin",
 			"tap 1 1", "frames 70", "tap 1 1", "frames 70", "tap 1 1", "frames 5", "click UIController Status2Talent", "frames 70");
 		Assert.Equal("Talent", Application.loadedLevelName);
 		Assert.Equal(0, TestGame.Pref("Tutorial"));

@@ -959,6 +959,7 @@ public class GameUIController : MonoBehaviour {
         switch (SMSIAPManager.m_pIns.payChannel) {
             case PAY_CHANNEL.CHINA_MOBILE:
             default:
+                nSeleted = 0;
                 for (m_PurductIndex = 0; m_PurductIndex < 3; m_PurductIndex++) {
                     Purduct[m_PurductIndex].SendMessage("HideHalo");
                 }

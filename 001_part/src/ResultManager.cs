@@ -269,10 +269,9 @@ public class ResultManager : MonoBehaviour
 		
 		EEXP = eexp;
 		
-		int stageLevel = PlayerPrefs.GetInt("Level");
-		// On a failed stage Level was not raised, so the boss check here uses the unchanged stage
-		// number.
-		if ((stageLevel-1) % 10 == 0) {
+		// The stage played: a win has already raised Level, a loss has not.
+		int stageLevel = PlayerPrefs.GetInt("Level") - (GameRunningData.m_pIns.CurrentHP <= 0 ? 0 : 1);
+		if (stageLevel % 10 == 0) {
 			exp *= 2;
 		}
 		
@@ -388,8 +387,8 @@ public class ResultManager : MonoBehaviour
 				int N = 0, add = 0;
 				
 				
-				int stage = PlayerPrefs.GetInt("Level");
-				if ((stage-1) % 10 == 0) {
+				int stage = PlayerPrefs.GetInt("Level") - (GameRunningData.m_pIns.CurrentHP <= 0 ? 0 : 1);
+				if (stage % 10 == 0) {
 					add = GameRunningData.m_pIns.m_Killed/2;
 				}else {
 					add = GameRunningData.m_pIns.m_Killed/4;

@@ -39,7 +39,6 @@ public class SkillManager : MonoBehaviour
 			m_Tier[i] = PlayerPrefs.GetInt("CurrentMagicEquip_" + ElementName[i]);
 			Debug.Log(":  Skill " + ElementName[i] + (m_Tier[i] < 0 ? " locked" : " tier " + (m_Tier[i] + 1)));
 		}
-		SkillUIController.m_pIns.ShowTier();
 	}
 
 	// 清除正在施放的技能

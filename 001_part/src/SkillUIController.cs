@@ -13,8 +13,6 @@ public class SkillUIController : MonoBehaviour
 
 	// 火, 冰, 雷 的技能按钮 (SkillUI)
 	public GameObject[] SkillButtons;
-	// 按钮上每一阶的图标: 元素 * 3 + 阶
-	public GameObject[] TierIcons;
 
 	// Ice and thunder spells on their way, oldest first: SkillFinish does not say which one ended.
 	private List<int> m_PendingSkill = new List<int>();
@@ -143,14 +141,6 @@ public class SkillUIController : MonoBehaviour
 			{
 				SkillButtons[i].SendMessage(m_Fence.m_MP < SkillManager.m_pIns.Cost(i) ? "ShowShadow" : "HideShadow");
 			}
-		}
-	}
-
-	public void ShowTier()
-	{
-		for (int i = 0; i < TierIcons.Length; i++)
-		{
-			TierIcons[i].SetActive(SkillManager.m_pIns.m_Tier[i / 3] == i % 3);
 		}
 	}
 
