@@ -65,7 +65,8 @@ public static class TalentScene
 			talent.CostCoinsNumber, talent.Precondition, talent.CurrentAndNext, talent.WeaponBuyGroup);
 		Scene.Under(talent.CurrentAndNext, talent.CurrentValue, talent.NextValue);
 		Scene.Under(talent.WeaponBuyGroup, talent.WeaponGemsNumber, talent.WeaponCoinssNumber);
-		Scene.Under(shop.ShopUI, shop.ConisNumber, shop.GemsNumber, shop.PriceGem, shop.ConfirmUI);
+		Scene.Under(shop.ShopUI, shop.ConisNumber, shop.GemsNumber, shop.PriceGem, shop.ConfirmUI, shop.Equip, shop.Tabs,
+			shop.GlodGruop, shop.WeaponGruop);
 		Scene.Under(shop.ConfirmUI, shop.ConfirmDescription, shop.ConfirmNumber_Coins, shop.ConfirmNumber_Meat);
 		Scene.Under(gift.m_GiftPackPanelObj, gift.m_WeaponIcon, gift.m_ShengShuiIcon, gift.m_CoinsNumSprite, gift.m_MeatsNumSprite,
 			gift.m_WaterNumSprite, gift.m_WeaponNameSprite, gift.m_GiftNameSprite, gift.m_GiftObject, gift.m_GiftObject_1mao, gift.m_GiftObject_1Yuan);
