@@ -269,9 +269,7 @@ public class ResultManager : MonoBehaviour
 		
 		EEXP = eexp;
 		
-		// The stage played: a win has already raised Level, a loss has not.
-		int stageLevel = PlayerPrefs.GetInt("Level") - (GameRunningData.m_pIns.CurrentHP <= 0 ? 0 : 1);
-		if (stageLevel % 10 == 0) {
+		if (StagePlayed() % 10 == 0) {
 			exp *= 2;
 		}
 		
@@ -287,6 +285,12 @@ public class ResultManager : MonoBehaviour
 		
 		
 		
+	}
+
+	// The stage played: a win has already raised Level, a loss has not.
+	int StagePlayed()
+	{
+		return PlayerPrefs.GetInt("Level") - (GameRunningData.m_pIns.CurrentHP <= 0 ? 0 : 1);
 	}
 
 	void FreshEXP()
@@ -387,8 +391,7 @@ public class ResultManager : MonoBehaviour
 				int N = 0, add = 0;
 				
 				
-				int stage = PlayerPrefs.GetInt("Level") - (GameRunningData.m_pIns.CurrentHP <= 0 ? 0 : 1);
-				if (stage % 10 == 0) {
+				if (StagePlayed() % 10 == 0) {
 					add = GameRunningData.m_pIns.m_Killed/2;
 				}else {
 					add = GameRunningData.m_pIns.m_Killed/4;
