@@ -60,7 +60,7 @@ public static class Buttons
 		new[] { "UIController", "callback_Close1MaoSuccessPanel", "GameUIController.m_Get1MaoPackSuccessPanel" },
 		// the battle ("Battle")
 		new[] { "UIController", "Invoke_Option", "BattleUIManager.m_PauseButton" },
-		new[] { "UIController", "Invoke_Resume|Invoke_Replay|Invoke_Menu", "BattleUIManager.m_PauseUI" },
+		new[] { "UIController", "Invoke_Resume|Invoke_Replay", "BattleUIManager.m_PauseUI" },
 		new[] { "UIController", "Invoke_UseGem", "BattleUIManager.m_UI" },
 		new[] { "BattleUIManager", "Invoke_GameSpeed", "BattleUIManager.m_UI" },
 		new[] { "SkillUIController", "Invoke_Fire|Invoke_Ice|Invoke_Thunder", "BattleUIManager.SkillGroup" },

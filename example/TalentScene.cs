@@ -60,9 +60,10 @@ public static class TalentScene
 			("Tab_01_Discript_KR", 9), ("Tab_02_Discript_KR", 23), ("Tab_03_Discript_KR", 10));
 		Scene.Fill(shop, ("RadioBtn_Tab", 2), ("Tabs", 3), ("Tab_01", 0), ("ComfirmDiscriptGroup", 17));
 		Scene.Fill(gift);
-		// The talent screen's and the shop's labels, the gift pack panel's parts.
-		Scene.Under(talent.TalentUI, talent.LevelNumber, talent.CoinsNumber, talent.GemsNumber, talent.Tittle, talent.Discrition,
-			talent.CostCoinsNumber, talent.Precondition, talent.CurrentAndNext, talent.WeaponBuyGroup);
+		// The talent screen's and the shop's labels (a choice's title, text and values in its description panel), the gift pack panel's parts.
+		Scene.Under(talent.TalentUI, talent.LevelNumber, talent.CoinsNumber, talent.GemsNumber, talent.DiscritionUI,
+			talent.CostCoinsNumber, talent.Precondition, talent.WeaponBuyGroup);
+		Scene.Under(talent.DiscritionUI, talent.Tittle, talent.Discrition, talent.CurrentAndNext);
 		Scene.Under(talent.CurrentAndNext, talent.CurrentValue, talent.NextValue);
 		Scene.Under(talent.WeaponBuyGroup, talent.WeaponGemsNumber, talent.WeaponCoinssNumber);
 		Scene.Under(shop.ShopUI, shop.ConisNumber, shop.GemsNumber, shop.PriceGem, shop.ConfirmUI, shop.Equip, shop.Tabs,

@@ -105,7 +105,9 @@ public class BattleTests
 		g.Run("click UIController Invoke_Option");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(GameObject.Find("BattleUIManager.m_PauseUI").activeSelf);
-		g.Run("click UIController Invoke_Resume");
+		g.Run("click UIController Invoke_Menu", "click UIController Invoke_Resume");
+		Assert.Contains("refused: UIController Invoke_Menu is on no button", g.Log);
+		Assert.Equal(UI_STATE.UI_BATTLE, GameRunningData.m_pIns.m_State);
 		Assert.Equal(2f, Time.timeScale);
 
 		Fence fence = TestGame.Find<Fence>("Fence");

@@ -74,6 +74,9 @@ public class TalentTests
 		Assert.Equal(6, TestGame.Pref("CurrentEquip"));
 		Assert.Equal(45, GameRunningData.m_pIns.WeaponAP);
 		Assert.Equal(45, TalentData.GetSingleton().GetTalentArrowDamage());
+		// The bow tab hid the values; a talent chosen after it shows them again.
+		g.Run("click TalentManager ShowTab_01", "click TalentManager Table_01_Strength");
+		Assert.Contains("TalentManager.CurrentValue: 45", Show(g));
 	}
 
 	[Fact]
