@@ -57,8 +57,12 @@ public class BattleTests
 	public void ClearingTheLastWaveSavesTheRewardsAndALevelUp()
 	{
 		using var g = Battle(2, ("CurrentEXP", 45));
+		g.Fight(4000, () => GameRunningData.m_pIns.g_CurrentWave == GameRunningData.m_pIns.g_MaxWave);
+		int firstRow = GameRunningData.m_pIns.TotalCreated;
 		g.Fight(4000);
 		g.Frames(300);
+		// The last wave is laid out in rows, and the rows after its first come too.
+		Assert.True(GameRunningData.m_pIns.TotalCreated > firstRow);
 		Assert.Equal("Result", Application.loadedLevelName);
 		Assert.Equal(GameRunningData.m_pIns.TotalCreated, GameRunningData.m_pIns.m_Killed);
 		Assert.Equal(3, TestGame.Pref("Level"));

@@ -29,7 +29,7 @@ public class TalentTests
 	[Fact]
 	public void LearnStrengthWithCoinsIsKeptAndRaisesDamage()
 	{
-		using var g = ToTalent();
+		using var g = ToTalent(null, "Coins", 1000);
 		int coins = TestGame.Pref("Coins");
 		g.Run("click TalentManager Table_01_Strength");
 		Assert.Contains("text TalentManager.CostCoinsNumber: 200", g.Log);
@@ -39,6 +39,8 @@ public class TalentTests
 		Assert.Equal(35, GameRunningData.m_pIns.WeaponAP);
 		g.Restart();
 		ToTalent(g);
+		// The talent lesson's coins come only at its stage, not on every entry before it.
+		Assert.Equal(coins - 200, TestGame.Pref("Coins"));
 		Assert.Equal(2, TestGame.Pref("Talent_01_Strength_Level"));
 		Assert.Contains("text Classify_01[0].LevelA: 2", g.Log);
 		Assert.Empty(Runtime.Errors);
@@ -82,7 +84,7 @@ public class TalentTests
 	[Fact]
 	public void MagicIsLearnedWithGemsAndEquipped()
 	{
-		using var g = ToTalent();
+		using var g = ToTalent(null, "Gems", 10);
 		int gems = TestGame.Pref("Gems");
 		g.Run("click TalentManager ShowTab_03", "click TalentManager Table_03_Ice_01", "click TalentManager UpgradeButton", "frames 1");
 		Assert.Equal(gems - 4, TestGame.Pref("Gems"));
@@ -94,7 +96,7 @@ public class TalentTests
 	[Fact]
 	public void StatusScreenShowsWhatWasSpent()
 	{
-		using var g = ToTalent();
+		using var g = ToTalent(null, "Coins", 1000);
 		g.Run("click TalentManager Table_01_Strength", "click TalentManager UpgradeButton",
 			"click UIController Talent2Status", "frames 10", "click StatusManager Invoke_Build_00", "frames 1");
 		Assert.Contains("text StatusManager.CoinsNumber: " + TestGame.Pref("Coins"), g.Log);

@@ -52,4 +52,23 @@ public class TutorialTests
 		Assert.Equal("Battle", Application.loadedLevelName);
 		Assert.Empty(Runtime.Errors);
 	}
+
+	[Fact]
+	public void MagicLessonGivesIceAndGems()
+	{
+		using var g = new TestGame();
+		g.Boot();
+		foreach (var p in new[] { ("Tutorial", 0), ("TeachTalent", 1), ("Level", 3) }) TestGame.Set(p.Item1, p.Item2);
+		g.Restart();
+		g.ToTalent();
+		int gems = TestGame.Pref("Gems");
+		g.Run("frames 120", "tap 1 1", "frames 5", "click TalentManager UpgradeButton", "frames 5");
+		Assert.Equal(6, GameRunningData.m_pIns.g_TeachStep_Talent);
+		Assert.Equal(1, TestGame.Pref("Talent_14_Ice_01_Level"));
+		// Another spell chosen while the gift is offered goes back to the lesson's own.
+		g.Run("click TalentManager Table_03_Mana", "click TalentManager Invoke_TutorialGift02", "frames 5");
+		Assert.Equal(gems + 10, TestGame.Pref("Gems"));
+		Assert.Equal(1, TestGame.Pref("TeachMagic"));
+		Assert.Empty(Runtime.Errors);
+	}
 }

@@ -45,6 +45,7 @@ public class BuildingData : MonoBehaviour
 		if(null == m_pInstance)
 		{
 			 m_pInstance = new BuildingData();
+			 m_pInstance.Awake();
 			Debug.Log(": new TalentData()   ");
 		}
 		return m_pInstance;

@@ -129,6 +129,11 @@ public class EffectFactory : MonoBehaviour
 
         string MyEffect = string.Empty;
         MyPrefab = EffectListPreb(EffectType);
+        // An unassigned prefab has no name to build, so its type is left unfilled.
+        if (MyPrefab == null)
+        {
+            return;
+        }
         MyEffect = EffectListName(EffectType);
 
         for (int i = 0; i < m_EffectList.Count; i++)
@@ -143,10 +148,6 @@ public class EffectFactory : MonoBehaviour
 
         for (int i = 0; i < FillNumber; i++)
         {
-            if (MyPrefab == null)
-            {
-                return;
-            }
             // Unity names the instance "<prefab name>(Clone)", which is what EffectListName builds
             // to find it again.
             NewMeffect = (GameObject)Instantiate(MyPrefab, Vector3.zero, Quaternion.identity);

@@ -225,7 +225,7 @@ public class EnemyManager : MonoBehaviour {
 		//add super wave.
 		if(Time.time > RowCounter + RowDistanse && CurrentRow < m_X && !m_LevelLogicInfo.m_BossLevel && !bCreateBoss){
 			
-			if(m_CurrentSpawnCounter > m_LevelLogicInfo.m_SpawnInfo.Length - 1){//for add super wave,its interval rate and enemy spawn interval rate are different.
+			if(m_SuperWave > m_LevelLogicInfo.m_SpawnInfo.Length - 1){//for add super wave,its interval rate and enemy spawn interval rate are different.
 				return;
 			}
 			SuperWave();
@@ -344,6 +344,10 @@ public class EnemyManager : MonoBehaviour {
 		//the ennemy number of spawn in one row.
 		if( !bCreateBoss ){
 			TotalNum = m_Y ;
+			// From 22 up the last row holds only what is left of the seven-wide rows.
+			if( CurrentRow == m_X && SuperWaveSpawnInfo.m_EnemyCount >= 22 ){
+				TotalNum = SuperWaveSpawnInfo.m_EnemyCount - m_Y * ( m_X - 1 );
+			}
 		}else{
 			TotalNum = m_LevelLogicInfo.m_SpawnInfo[m_SuperWave].m_EnemyCount ;
 		}

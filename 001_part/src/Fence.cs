@@ -270,6 +270,7 @@ public class Fence : MonoBehaviour {
 				{
 					m_HP = m_BaseHP;
 				}
+				UIFresh();
 				
 				FENCE_STATE tmpState1 = ComputeState();
 				if(tmpState1 != m_State)

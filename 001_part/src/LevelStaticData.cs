@@ -402,16 +402,16 @@ public class LevelStaticData
                     if (Level >= 50)
                         rand2 = UnityEngine.Random.Range(-3, 1);
 
-                    // From level 33, type-23 super waves shrink to 60% of the current size. This
-                    // assigns nTempCount itself, so the smaller size carries into later super
-                    // waves.
+                    // From level 33, type-23 super waves are 60% of the size; later super waves
+                    // keep the full size.
                     if (Level >= 33)
                         if (nIndexType == 23)
-                            nTempCount = (int)(nTempCount * 0.6f);
+                            nEnemyCount = (int)(nTempCount * 0.6f);
 
 
                 }
-                nEnemyCount = (int)nTempCount;
+                if (nEnemyCount == 0)
+                    nEnemyCount = (int)nTempCount;
 
                 // Type 24 never appears as a super wave; the super wave uses the basic type
                 // instead.

@@ -355,6 +355,7 @@ public class ResultManager : MonoBehaviour
 			// Adds one EXP point every EXP_AddRate+1 frames, so the bar fills at a rate tied to
 			// the frame rate.
 			if (EXP_ADD_Counter == EXP_AddRate) {
+				EXP_ADD_Counter = 0;
 				
 				GameRunningData.m_pIns.g_CurrentEXP++;
 				addedEXP++;

@@ -2116,8 +2116,13 @@ public class TalentManager : MonoBehaviour {
 				{
 					PlayerPrefs.SetInt("MoneyEarned", PlayerPrefs.GetInt("MoneyEarned") + m_TalentStrikeShot.Require());
 					PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - m_TalentStrikeShot.Require());
+					GameRunningData.m_pIns.m_GlobleCoins = PlayerPrefs.GetInt("Coins");
 					m_TalentStrikeShot.m_level += 1;
 					SoundController.m_pIns.PlaySoundByName("Buy");
+					
+					bUpgraded = true;
+					strEquip = "StrikeShot";
+					nLevel = m_TalentStrikeShot.m_level;
 				}
 				else
 				{
@@ -3788,8 +3793,8 @@ public class TalentManager : MonoBehaviour {
 			return;
 		}
 		
-		// A weapon with both prices is charged both when each is affordable; if one is short, the
-		// other may still be charged.
+		// A weapon with both prices is charged its coins only once its gems are paid; with gems
+		// short, the prompt is up and nothing is charged.
 		if(m_WeaponList[nSeleted].m_GemsRequires > 0)
 		{
 			if(PlayerPrefs.GetInt("Gems") >= m_WeaponList[nSeleted].m_GemsRequires)
@@ -3810,7 +3815,7 @@ public class TalentManager : MonoBehaviour {
 			}
 		}
 		
-		if(m_WeaponList[nSeleted].m_CoinsRequires > 0)
+		if(m_WeaponList[nSeleted].m_CoinsRequires > 0 && !bConfirming)
 		{
 			if(PlayerPrefs.GetInt("Coins") >= m_WeaponList[nSeleted].m_CoinsRequires)
 			{
@@ -4089,7 +4094,7 @@ public class TalentManager : MonoBehaviour {
 		
 		CloseAllTable();
 		
-		nSeleted = 2;
+		nSeleted = 1;
 		
 		ShowTable();
 		
@@ -4354,11 +4359,11 @@ public class TalentManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Checks each first-upgrade tutorial in turn and starts the first one due. The starting coin
-	/// and gem grants are added again on every entry while the tutorial's flag is still 0.
+	/// and gem grants are added on an entry at the lesson's stage while its flag is still 0.
 	/// </summary>
 	void CheckTalentTeach()
 	{
-		if(PlayerPrefs.GetInt("TeachTalent") == 0)
+		if(PlayerPrefs.GetInt("TeachTalent") == 0 && PlayerPrefs.GetInt("Level") == 2)
 		{
 			//教会升级天赋时
 			PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins") + 500);
@@ -4372,7 +4377,7 @@ public class TalentManager : MonoBehaviour {
 			}
 		}
 		
-		if(PlayerPrefs.GetInt("TeachMagic") == 0)
+		if(PlayerPrefs.GetInt("TeachMagic") == 0 && PlayerPrefs.GetInt("Level") == 3)
 		{
 			//教会魔法升级时
 			PlayerPrefs.SetInt("Gems",PlayerPrefs.GetInt("Gems") + 5);

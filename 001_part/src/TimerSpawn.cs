@@ -40,12 +40,8 @@ public class TimerSpawn {
   }
   public void SetEnable(bool able) {
     m_bEnable = able;
-    // Re-enabling restarts the full interval from zero.
+    // Re-enabling restarts the full interval from zero; the copied info is kept for the next firing.
     m_fTimer = 0;
-
-    if (!able) {
-      m_Info = null;
-    }
 
   }
   public void TriggerImmidately() {
