@@ -402,16 +402,13 @@ public class LevelStaticData
                     if (Level >= 50)
                         rand2 = UnityEngine.Random.Range(-3, 1);
 
-                    // From level 33, type-23 super waves are 60% of the size; later super waves
-                    // keep the full size.
-                    if (Level >= 33)
-                        if (nIndexType == 23)
-                            nEnemyCount = (int)(nTempCount * 0.6f);
-
-
                 }
-                if (nEnemyCount == 0)
-                    nEnemyCount = (int)nTempCount;
+                nEnemyCount = (int)nTempCount;
+                // From level 33, type-23 super waves are 60% of the size; later super waves keep
+                // the full size.
+                if (Level >= 33)
+                    if (nIndexType == 23)
+                        nEnemyCount = (int)(nTempCount * 0.6f);
 
                 // Type 24 never appears as a super wave; the super wave uses the basic type
                 // instead.
