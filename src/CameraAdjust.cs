@@ -11,7 +11,7 @@ public class CameraAdjust : MonoBehaviour
 
     public virtual void Start()
     {
-        this.AdjustResolution();
+        AdjustResolution();
     }
 
     public virtual void AdjustResolution()
@@ -19,12 +19,12 @@ public class CameraAdjust : MonoBehaviour
         float width;
         float height;
         float ratio;
-        width = ((float)Screen.width);
-        height = ((float)Screen.height);
+        width = Screen.width;
+        height = Screen.height;
         ratio = (((width / height) - 1.5f) * 0.67857f) + 1;
         Camera camera;
         // Needs a Camera on this same GameObject, or setting aspect below throws.
-        camera = ((Camera)base.GetComponent(typeof(Camera)));
+        camera = ((Camera)GetComponent(typeof(Camera)));
         // Aspect is fixed at 1.5 (3:2) whatever the screen's shape, so the view keeps one shape on
         // every display.
         camera.aspect = 1.5f;

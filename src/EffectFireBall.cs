@@ -25,7 +25,7 @@ public class EffectFireBall : EffectBase
 
 	public override void StartEffect ()
 	{
-        myTransform = base.transform;
+        myTransform = transform;
         m_EffectType = EFFECT_TYPE.Effect_Bomb;
         m_EffectName = "EffectFireBall";
 		spriteAnimation.StopAll();
@@ -38,7 +38,7 @@ public class EffectFireBall : EffectBase
 	{
 
 		SpellPosition = vDestination;
-		FireBallStartPosition = base.transform.position;
+		FireBallStartPosition = transform.position;
 		// The start point is fixed relative to the target, so the value read on the line above is
 		// overwritten and never used.
 		FireBallStartPosition = new Vector3(SpellPosition.x + PositionAdjust, 360f, 0f );
@@ -57,7 +57,7 @@ public class EffectFireBall : EffectBase
             GameObject skillController = GameObject.FindWithTag("SkillUIController");
             // Needs an object tagged SkillUIController in the scene, otherwise FindWithTag gives
             // null and this throws.
-            skillController.SendMessage("SpellFinish_FireBall", base.transform.position);
+            skillController.SendMessage("SpellFinish_FireBall", transform.position);
             Remove();
         }
 

@@ -34,7 +34,7 @@ public class EffectStone : EffectBase
 
 	public override void StartEffect()
 	{
-      myTransform = base.transform;
+      myTransform = transform;
 	  m_EffectType = EFFECT_TYPE.Effect_Bomb;
 
 		spriteAnimation.StopAll();
@@ -52,13 +52,13 @@ public class EffectStone : EffectBase
 		// Needs an object named "Fence" in the scene to take the damage.
 		m_AttackTarget = GameObject.Find("Fence");
 
-		OgriY = base.transform.position.y;
+		OgriY = transform.position.y;
 		
-		A = base.transform.position.x;
+		A = transform.position.x;
 		
 		// B is the horizontal span to just past the fence; H places the top of the arc halfway,
 		// e.g. start x 515, FENCE_X 100 gives B 400 and H 300.
-		B = base.transform.position.x - Common.FENCE_X - 15;
+		B = transform.position.x - Common.FENCE_X - 15;
 		
 		C = 10f;
 		

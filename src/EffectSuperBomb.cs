@@ -24,7 +24,7 @@ public class EffectSuperBomb : EffectBase
 
 	public override void StartEffect ()
 	{
-        myTransform = base.transform;
+        myTransform = transform;
         m_EffectType = EFFECT_TYPE.Effect_SuperBomb;
         m_EffectName = "EffectSuperBomb";
 		spriteAnimation.StopAll();
@@ -38,7 +38,7 @@ public class EffectSuperBomb : EffectBase
 	{
 
 		SpellPosition = vDestination;
-		FireBallStartPosition = base.transform.position;
+		FireBallStartPosition = transform.position;
 		FireBallStartPosition = new Vector3(SpellPosition.x + PositionAdjust, 360f, 0f );
 		Direction = SpellPosition - FireBallStartPosition;
 	}
@@ -53,7 +53,7 @@ public class EffectSuperBomb : EffectBase
             //起爆效果
             GameObject skillController = GameObject.FindWithTag("SkillUIController");
             // Needs an object tagged SkillUIController in the scene.
-            skillController.SendMessage("SpellFinish_SuperBomb", base.transform.position);
+            skillController.SendMessage("SpellFinish_SuperBomb", transform.position);
 			Debug.Log(":  SpellFinish_SuperBomb  ");
             Remove();
         }

@@ -302,7 +302,7 @@ public class EnemyManager : MonoBehaviour {
 		int preloadEnemyNum = 0;
 		for(int ii = 0;ii<m_PreloadEnemy.Count;ii++){
 			if( m_PreloadEnemy[ ii ] != null )
-				if( ((UnityEngine.Object)m_PreloadEnemy[ii]).name == EnemyTypeName )
+				if( m_PreloadEnemy[ii].name == EnemyTypeName )
 				{
 					preloadEnemyNum = ii ;
 					break;
@@ -509,7 +509,7 @@ public class EnemyManager : MonoBehaviour {
 					}
 					// find the same enemy with the deads
 					if( m_DeadEnemy[ ii ] != null )
-						if( ((UnityEngine.Object)m_DeadEnemy[ii]).name == EnemyTypeName ){
+						if( m_DeadEnemy[ii].name == EnemyTypeName ){
 						gotDeadEnemy = true ;
 							m_DeadEnemy[ ii ].active = true;
 							m_DeadEnemy[ii ].SendMessage("SetWait");
@@ -594,7 +594,7 @@ public class EnemyManager : MonoBehaviour {
 			}
 
 			if( m_PreloadEnemy[ ii ] != null )
-				if( ((UnityEngine.Object)m_PreloadEnemy[ii]).name == EnemyTypeName)
+				if( m_PreloadEnemy[ii].name == EnemyTypeName)
 				{
 					nMinIndex = ii;
 					break;
@@ -839,7 +839,7 @@ public class EnemyManager : MonoBehaviour {
 		{		
 			for(int j = 0; j< 6 ;j++){
 				if( m_DeadEnemy[ i ] != null )
-				if( ((UnityEngine.Object)m_DeadEnemy[ i ]).name == arrayName[j])
+				if( m_DeadEnemy[ i ].name == arrayName[j])
 				{
 					DeadType[j]++;
 				}
@@ -859,7 +859,7 @@ public class EnemyManager : MonoBehaviour {
 						for(int x = 0;x < m_DeadEnemy.Count;x++){
 							// Removing at x and stepping back keeps the scan aligned after the
 							// list shifts.
-							if( m_DeadEnemy[x] != null && ((UnityEngine.Object)m_DeadEnemy[x] ).name == arrayName[i] ){
+							if( m_DeadEnemy[x] != null && m_DeadEnemy[x].name == arrayName[i] ){
 								counter ++;
 									
 								Destroy(m_DeadEnemy[x]);
@@ -882,7 +882,7 @@ public class EnemyManager : MonoBehaviour {
 					}else if(DeadType[i] > TotalANumber){
 						counter = 0;
 						for(int x = 0;x < m_DeadEnemy.Count;x++){
-							if( m_DeadEnemy[x] != null && ((UnityEngine.Object)m_DeadEnemy[x] ).name == arrayName[i] ){
+							if( m_DeadEnemy[x] != null && m_DeadEnemy[x].name == arrayName[i] ){
 								counter ++;
 								
 								Destroy(m_DeadEnemy[x]);

@@ -335,7 +335,7 @@ public class GameUIController : MonoBehaviour {
             CheckAllStageLock();
         }
 
-        if (bStartCreate && (bool)m_MonsterProgress && m_MonsterProgress.Value > fProgressDes) {
+        if (bStartCreate && m_MonsterProgress && m_MonsterProgress.Value > fProgressDes) {
             m_MonsterProgress.Value -= ProgressMoveSpeed * Time.deltaTime;
             if (m_MonsterProgress.Value <= 0.05f) {
                 m_MonsterProgress.Value = 0.05f;
@@ -729,8 +729,8 @@ public class GameUIController : MonoBehaviour {
                 return;
             }
             MsgRecoverMana m_MSG_RecoverMana = new MsgRecoverMana();
-            m_MSG_RecoverMana.m_Mana = (int)((int)(GameRunningData.m_pIns.UseMeatRecoverMana * (1 + GameRunningData.m_pIns.g_ExtraMana * 0.01f)) +
-                                        1);
+            m_MSG_RecoverMana.m_Mana = (int)(GameRunningData.m_pIns.UseMeatRecoverMana * (1 + GameRunningData.m_pIns.g_ExtraMana * 0.01f)) +
+                                        1;
             Fence.SendMessage("MSG_Game", m_MSG_RecoverMana);
 
             Gems--;

@@ -32,7 +32,7 @@ public class LevelStaticData
         int n = Level;
         // Rule is the number of boss-stage towers: one per hundred levels, starting at 1 and
         // capped at TurretMaxCount. Level 250 gives 3; level 700 gives 4.
-        Rule = (int)(n / 100) + 1;
+        Rule = n / 100 + 1;
         if (Rule > TurretMaxCount)
         {
             Rule = TurretMaxCount;
@@ -46,7 +46,7 @@ public class LevelStaticData
 
 
         // x is the tens digit within the current hundred, e.g. level 347 gives x = 4.
-        int x = (n - (int)(n / 100) * 100) / 10;
+        int x = (n - n / 100 * 100) / 10;
 
         // Level 4 has tens digit 0, which would make it a special-tower stage; forcing x to 1
         // gives it one ordinary tower.
