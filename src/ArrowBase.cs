@@ -125,7 +125,7 @@ public class ArrowBase : MonoBehaviour
     void Remove()
     {
         bWait = true;
-        transform.position = new Vector3(-1000, -1000, 0f);
+        transform.position = Common.SPAWN_POS_NO_VIEW;
 
         if (BowObject != null)
         {

@@ -30,7 +30,7 @@ public class BowManager : MonoBehaviour
     {
         // CurrentEquip must be a valid index into Bow; missing prefs give 0.
         CurrentEquip = PlayerPrefs.GetInt("CurrentEquip");
-        Instantiate(Bow[CurrentEquip], new Vector3(-405.68f, 8.36f, 0f), Quaternion.identity);
+        Instantiate(Bow[CurrentEquip], Common.SHOOT_START_POS, Quaternion.identity);
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ public class BowManager : MonoBehaviour
     void CreateTechBow()
     {
 		Debug.Log ("♂* CreateTechBow  ♥*");
-        Instantiate(Bow[Bow.Length - 1], new Vector3(-405.68f, 8.36f, 0f), Quaternion.identity);
+        Instantiate(Bow[Bow.Length - 1], Common.SHOOT_START_POS, Quaternion.identity);
         GameObject BowObject = GameObject.FindGameObjectWithTag("Bow");
         
         if (BowObject != null)

@@ -51,7 +51,7 @@ public class EnemyBase : MonoBehaviour
 	{
 		int[] BaseHP = new int[] { EnemyData.BaseHP_YuanShiRen, EnemyData.BaseHP_BaoZi, EnemyData.BaseHP_YeZhu,
 			EnemyData.BaseHP_TouShiRen, EnemyData.BaseHP_FeiLong, EnemyData.BaseHP_XingXing, EnemyData.BaseHP_TouShiChe };
-		m_BaseHP = (int)((GameRunningData.m_pIns.m_CurrentStage - 1) * m_HPAddRate) + BaseHP[(int)m_EnemyType - 18];
+		m_BaseHP = (int)((GameRunningData.m_pIns.m_CurrentStage - 1) * m_HPAddRate) + BaseHP[(int)m_EnemyType - (int)ENEMY_TYPE.ENEMY_YUANSHIREN];
 		m_WaitingTime = 3f;
 		m_HP = m_BaseHP;
 		Relogic();

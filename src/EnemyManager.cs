@@ -525,14 +525,14 @@ public class EnemyManager : MonoBehaviour {
 					// EnemyData is indexed from type 18, so type 18 maps to slot 0 and type 29 to
 					// slot 11.
 					Index = EnemyType - 18;
-					GameObject s_enemy =  ( GameObject )Instantiate( EnemyData[ Index ], new Vector3( -1000, -1000, 0 ), Quaternion.identity );
+					GameObject s_enemy =  ( GameObject )Instantiate( EnemyData[ Index ], Common.SPAWN_POS_NO_VIEW, Quaternion.identity );
 					s_enemy.SendMessage("SetWait");
 					m_PreloadEnemy.Add( s_enemy );
 				}
 			}else{
 				int Index =0;
 				Index = EnemyType-18;	
-				GameObject s_enemy =  ( GameObject )Instantiate( EnemyData[ Index ], new Vector3( -1000, -1000, 0 ), Quaternion.identity );
+				GameObject s_enemy =  ( GameObject )Instantiate( EnemyData[ Index ], Common.SPAWN_POS_NO_VIEW, Quaternion.identity );
 				s_enemy.SendMessage("SetWait");
 				m_PreloadEnemy.Add( s_enemy );
 			}
@@ -943,7 +943,7 @@ public class EnemyManager : MonoBehaviour {
 	private void PreCreate(int Index){
 		// Instances are parked off-screen in wait state, and this call does not add them to
 		// m_DeadEnemy.
-		tempGameObject = ( GameObject )Instantiate( EnemyData[ Index ], new Vector3( -1000, -1000, 0 ), Quaternion.identity );
+		tempGameObject = ( GameObject )Instantiate( EnemyData[ Index ], Common.SPAWN_POS_NO_VIEW, Quaternion.identity );
 		tempGameObject.SendMessage("SetWait");
 	}
 	/**
