@@ -66,9 +66,9 @@ public class EnemyManager : MonoBehaviour {
 		bNextLevel = false;
 		GameRunningData.m_pIns.bGameOver = false;
 		m_CurrentSpawnCounter = 0;
-		foreach( GameObject timer in m_AliveEnemyList )
+		foreach( GameObject enemy in m_AliveEnemyList )
 		{
-			Destroy( timer );
+			Destroy( enemy );
 		}
 		m_AliveEnemyList.Clear();
 		m_SpawnNumList.Clear();
@@ -931,8 +931,8 @@ public class EnemyManager : MonoBehaviour {
 			TotalNumber = MAX_NUM_DEAD_ENEMY;
 		}
 		if( m_DeadEnemy.Count  > TotalNumber ){
-			int FenceNumber = m_DeadEnemy.Count - TotalNumber ;
-			for( int i = 0; i < FenceNumber ; i++ ){
+			int ExcessNumber = m_DeadEnemy.Count - TotalNumber ;
+			for( int i = 0; i < ExcessNumber ; i++ ){
 				Destroy(m_DeadEnemy[0]);
 					m_DeadEnemy.RemoveAt(0);
 			}

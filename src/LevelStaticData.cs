@@ -62,19 +62,19 @@ public class LevelStaticData
 
         //炮塔对应的ID
 
-        int[] j = new int[11];
-        j[0] = 25;//普通
-        j[1] = 30;//普通
-        j[2] = 26;//火
-        j[3] = 31;//火
-        j[4] = 27;//冰
-        j[5] = 32;//冰
-        j[6] = 28;//雷
-        j[7] = 33;//雷
-        j[8] = 29;//水晶炸弹
-        j[9] = 34;//水晶定点消失
-        j[10] = 35;//绷带
-        int Ment = 0;
+        int[] TowerID = new int[11];
+        TowerID[0] = 25;//普通
+        TowerID[1] = 30;//普通
+        TowerID[2] = 26;//火
+        TowerID[3] = 31;//火
+        TowerID[4] = 27;//冰
+        TowerID[5] = 32;//冰
+        TowerID[6] = 28;//雷
+        TowerID[7] = 33;//雷
+        TowerID[8] = 29;//水晶炸弹
+        TowerID[9] = 34;//水晶定点消失
+        TowerID[10] = 35;//绷带
+        int TowerType = 0;
 
 
         #region 创建BOSS炮台
@@ -85,21 +85,21 @@ public class LevelStaticData
         {
             if (n == 800)
             {
-                Ment = j[10];//绷带
+                TowerType = TowerID[10];//绷带
             }
             else if (x == 0)
             {
-                Ment = j[9];//水晶定点消失
+                TowerType = TowerID[9];//水晶定点消失
             }
             else
             {
-                Ment = j[8];//水晶炸弹
+                TowerType = TowerID[8];//水晶炸弹
             }
 
 
             m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);
             m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
-            m_LevelInfo.m_SpawnInfo[0].m_Type = Ment;
+            m_LevelInfo.m_SpawnInfo[0].m_Type = TowerType;
 
             return m_LevelInfo; //结束
 
@@ -109,26 +109,26 @@ public class LevelStaticData
             int k = 0;
 
             // From here x is 1..8, so k = x - 1 stays within the eight elemental entries
-            // j[0]..j[7].
+            // TowerID[0]..TowerID[7].
             if (Rule == 1)
             {
                 k = x - 1; //炮台类型索引
-                Ment = j[k];
+                TowerType = TowerID[k];
 
                 m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);
                 m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
-                m_LevelInfo.m_SpawnInfo[0].m_Type = Ment;
+                m_LevelInfo.m_SpawnInfo[0].m_Type = TowerType;
             }
             else
             {
                 k = x - 1; //炮台类型索引
-                Ment = j[k];
+                TowerType = TowerID[k];
                 m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);
                 m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
-                m_LevelInfo.m_SpawnInfo[0].m_Type = Ment;
+                m_LevelInfo.m_SpawnInfo[0].m_Type = TowerType;
 
                 // Each further tower steps one index lower and clamps at 0. For x = 3 with Rule =
-                // 4 the types are j[2], j[1], j[0], j[0].
+                // 4 the types are TowerID[2], TowerID[1], TowerID[0], TowerID[0].
                 for (int i = 0; i < Rule - 1; i++)
                 {
                     k -= 1;
@@ -137,11 +137,11 @@ public class LevelStaticData
                         k = 0;
                     }
 
-                    Ment = j[k];
+                    TowerType = TowerID[k];
 
                     m_LevelInfo.m_SpawnInfo[i + 1] = new SpawnInfo(1);
                     m_LevelInfo.m_SpawnInfo[i + 1].m_EnemyCount = 1;
-                    m_LevelInfo.m_SpawnInfo[i + 1].m_Type = Ment;
+                    m_LevelInfo.m_SpawnInfo[i + 1].m_Type = TowerType;
                 }
             }
 

@@ -223,9 +223,9 @@ public class ResultManager : MonoBehaviour
 				BossIcon.SetActiveRecursively(false);
 			}
 
-			// Despite the name this is the full coin total: kill coins plus HP bonus plus stage
+			// The full coin total: kill coins plus HP bonus plus stage
 			// coins. The kill line alone is shown below.
-			int KillMonsterBounsCoins = (int)(level*3.5)+20 + HpBouns + StageBounsCoins;
+			int TotalBonusCoins = (int)(level*3.5)+20 + HpBouns + StageBounsCoins;
 			
 			//金币
 
@@ -233,7 +233,7 @@ public class ResultManager : MonoBehaviour
 			
 			StageBonusGems.Text = "" + GemCount;
 			
-			TotalCoins.Text = "" + KillMonsterBounsCoins;
+			TotalCoins.Text = "" + TotalBonusCoins;
 			
 			
 			
@@ -242,7 +242,7 @@ public class ResultManager : MonoBehaviour
 			HpBounsNumber.Text 				= "+"+HpBouns;
 			
 
-			PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + KillMonsterBounsCoins);
+			PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + TotalBonusCoins);
 			
 			StageNumber.Text = "" + (PlayerPrefs.GetInt("Level")-1);
 		}

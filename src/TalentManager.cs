@@ -4455,31 +4455,31 @@ public class TalentManager : MonoBehaviour {
 			MagicTipsGroup.SetActive(false);
 		}
 		
-		int nCurrentWeaponLevel = PlayerPrefs.GetInt("CurrentEquip");
+		int nSeletetdWeapon = PlayerPrefs.GetInt("CurrentEquip");
 		
 		// Only the first matching level band is checked, and the weapon badge shows no number, so
 		// the count never goes above 1.
-		if(nPlayLevel >= 2 && nCurrentWeaponLevel < 1)
+		if(nPlayLevel >= 2 && nSeletetdWeapon < 1)
 		{
 			nWeaponTips += 1;
 		}
-		else if(nPlayLevel >= 5 && nCurrentWeaponLevel < 4)
+		else if(nPlayLevel >= 5 && nSeletetdWeapon < 4)
 		{
 			nWeaponTips += 1;
 		}
-		else if(nPlayLevel >= 10 && nCurrentWeaponLevel < 7)
+		else if(nPlayLevel >= 10 && nSeletetdWeapon < 7)
 		{
 			nWeaponTips += 1;
 		}
-		else if(nPlayLevel >= 20 && nCurrentWeaponLevel < 10)
+		else if(nPlayLevel >= 20 && nSeletetdWeapon < 10)
 		{
 			nWeaponTips += 1;
 		}
-		else if(nPlayLevel >= 30 && nCurrentWeaponLevel < 13)
+		else if(nPlayLevel >= 30 && nSeletetdWeapon < 13)
 		{
 			nWeaponTips += 1;
 		}
-		else if(nPlayLevel >= 40 && nCurrentWeaponLevel < 16)
+		else if(nPlayLevel >= 40 && nSeletetdWeapon < 16)
 		{
 			nWeaponTips += 1;
 		}
