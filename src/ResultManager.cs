@@ -309,11 +309,9 @@ public class ResultManager : MonoBehaviour
 		
 		m_EXP.Value = ce/ne;
 		
-		SpriteText ct = CurrentEXP;
-		
 		string str = (int)ce + "/" + (int)ne;
 		
-		ct.Text = CurrentEXP.Text = str;
+		CurrentEXP.Text = str;
 		
 		bAddEXP = true;
 		EXP_ADD_Counter = 0;
@@ -382,12 +380,9 @@ public class ResultManager : MonoBehaviour
 				
 				m_EXP.Value = ce/ne;
 				
-				SpriteText ct = CurrentEXP;
-				
-				
 				string str = (int)ce + "/" + (int)ne;
 				
-				ct.Text = CurrentEXP.Text = str;
+				CurrentEXP.Text = str;
 				
 				int N = 0, add = 0;
 				
