@@ -193,7 +193,7 @@ public class BattleTests
 		Assert.Equal(1, TestGame.Pref("Level"));
 	}
 
-	// Slip 7.8: stage 1-5 super waves are two enemies.
+	// Stage 1-5 super waves are two enemies.
 	[Fact]
 	public void EarlySuperWavesHaveTwoEnemies()
 	{
