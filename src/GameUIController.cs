@@ -3,69 +3,69 @@ using UnityEngine;
 using EasyMotion2D;
 
 public class GameUIController : MonoBehaviour {
-    public UnityEngine.GameObject BowManager;
+    public GameObject BowManager;
 
-    public UnityEngine.GameObject LodingGroup;
+    public GameObject LodingGroup;
 
     public UIPanelManager m_pUIPanelManager;
 
-    public UnityEngine.GameObject BattleUIManager;
+    public GameObject BattleUIManager;
 
-    public UnityEngine.GameObject MenuManager;
+    public GameObject MenuManager;
 
-    public UnityEngine.GameObject TutorialManager;
+    public GameObject TutorialManager;
 
-    public UnityEngine.GameObject SkillManager;
+    public GameObject SkillManager;
 
-    public UnityEngine.GameObject SkillGroup;
+    public GameObject SkillGroup;
 
-    public UnityEngine.GameObject StagePanel;
+    public GameObject StagePanel;
 
     public SpriteText StageNumber;
 
-    public UnityEngine.GameObject Fence;
+    public GameObject Fence;
 
-    public UnityEngine.GameObject ResultManager;
+    public GameObject ResultManager;
 
     public SpriteText CoinsNumber;
 
     public SpriteText GemsNumber;
 
-    public UnityEngine.GameObject EnemyManager;
+    public GameObject EnemyManager;
 
-    public UnityEngine.GameObject TalentManager;
+    public GameObject TalentManager;
 
-    public UnityEngine.GameObject StatusManager;
+    public GameObject StatusManager;
 
-    public UnityEngine.GameObject[] Classify;
+    public GameObject[] Classify;
 
     public int ClassifyNumber = 6;
 
-    public UnityEngine.GameObject m_HPMP;
+    public GameObject m_HPMP;
 
-    public UnityEngine.GameObject m_UI;
+    public GameObject m_UI;
 
-    public UnityEngine.GameObject m_Manager;
+    public GameObject m_Manager;
 
-    public UnityEngine.GameObject m_Talent;
+    public GameObject m_Talent;
 
     public BitmapFontTextRenderer Coins;
 
     public UISlider m_MonsterProgress;
 
-    public UnityEngine.GameObject m_MonsterProgressObject;
+    public GameObject m_MonsterProgressObject;
 
-    public UnityEngine.GameObject m_GameOverUI;
+    public GameObject m_GameOverUI;
 
-    public UnityEngine.GameObject m_PauseUI;
+    public GameObject m_PauseUI;
 
-    public UnityEngine.GameObject m_PauseButton;
+    public GameObject m_PauseButton;
 
-    public UnityEngine.GameObject m_PauseContent;
+    public GameObject m_PauseContent;
 
-    public UnityEngine.GameObject m_BattleUI;
+    public GameObject m_BattleUI;
 
-    public UnityEngine.GameObject m_DebugGroup;
+    public GameObject m_DebugGroup;
 
     private bool bGameOver;
 
@@ -73,7 +73,7 @@ public class GameUIController : MonoBehaviour {
 
     private bool m_pause;
 
-    public UnityEngine.GameObject MainLogic;
+    public GameObject MainLogic;
 
     private UI_STATE m_State;
 
@@ -83,9 +83,9 @@ public class GameUIController : MonoBehaviour {
 
     private bool bStartCreate;
 
-    public UnityEngine.GameObject m_DebugManager;
+    public GameObject m_DebugManager;
 
-    public UnityEngine.GameObject FenceObject;
+    public GameObject FenceObject;
 
     private float m_DelayConter;
 
@@ -99,35 +99,35 @@ public class GameUIController : MonoBehaviour {
 
     private bool m_bAllComplete;
 
-    public UnityEngine.GameObject ComfirmGroup;
+    public GameObject ComfirmGroup;
 
-    public UnityEngine.GameObject ComfirmButton_Yes;
+    public GameObject ComfirmButton_Yes;
 
-    public UnityEngine.GameObject ComfirmButton_No;
+    public GameObject ComfirmButton_No;
 
-    public UnityEngine.GameObject ComfirmButton_Comfirm;
+    public GameObject ComfirmButton_Comfirm;
 
-    public UnityEngine.GameObject[] ComfirmDiscriptGroup;
+    public GameObject[] ComfirmDiscriptGroup;
 
-    public System.String SMS_Stage;
+    public string SMS_Stage;
 
     private int nSeleted;
 
-    public UnityEngine.GameObject[] Purduct;
+    public GameObject[] Purduct;
 
-    public UnityEngine.GameObject BattleShopGroup;
+    public GameObject BattleShopGroup;
 
     public SpriteText SuperBombNumber;
 
-    public UnityEngine.GameObject m_GameOverPanel;
+    public GameObject m_GameOverPanel;
 
-    public UnityEngine.GameObject m_HaveShengShuiObj;
+    public GameObject m_HaveShengShuiObj;
 
-    public UnityEngine.GameObject m_NoShengShuiObj;
+    public GameObject m_NoShengShuiObj;
 
     public SpriteText m_ShengShuiNumSprite;
 
-    public UnityEngine.GameObject m_GameActivePanel;
+    public GameObject m_GameActivePanel;
 
     private float ProgressMoveSpeed = 0.05f;
 
